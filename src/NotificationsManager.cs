@@ -64,10 +64,10 @@ public class NotificationsManager : MonoBehaviour {
 				iconSprite.spriteName = notification.Icon;
 				titleText.text = notification.Title;
 				// The description is a localization key built from the type name, for example
-				// "notification cheevo".
+				// "notification achievement".
 				descriptionText.text = Localization.Get(string.Format("notification {0}", notification.Type.ToString().ToLower()));
 				cardTween.enabled = true;
-				if(notification.Type == Enums.NotificationType.Cheevo){
+				if(notification.Type == Enums.NotificationType.Achievement){
 					BPRSoundManager.instance.PlaySound(Constants.instance.ACHIEVEMENT_COMPLETE_SOUND);
 				}else if(notification.Type == Enums.NotificationType.Champion){
 					BPRSoundManager.instance.PlaySound(Constants.instance.CHAMPION_UNLOCK_SOUND);

@@ -10,7 +10,7 @@ public class SocialGamingManager : MonoBehaviour
 	public event EventHandler OnFriendScoresFinished;
 
     /// <summary>
-    /// Never assigned in this class, so instance stays null unless a subclass sets mInstance.
+    /// Assigned in Awake, so whichever manager the game creates becomes the shared instance.
     /// </summary>
     protected static SocialGamingManager mInstance = null;
 
@@ -28,6 +28,11 @@ public class SocialGamingManager : MonoBehaviour
             return mInstance;
         }
     }
+
+	protected void Awake()
+	{
+		mInstance = this;
+	}
 
 	public virtual bool IsAvailable()
 	{

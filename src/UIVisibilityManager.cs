@@ -37,7 +37,7 @@ public class UIVisibilityManager : MonoBehaviour
 		
 		// With no upgrade in either slot, both item windows are turned off. GameObject.Find sees
 		// only active objects, so this can run only once per scene.
-		if(UpgradeManager.instance.upgradeOne == UpgradeManager.UpgradeType.None && UpgradeManager.instance.upgradeTwo == UpgradeManager.UpgradeType.None)
+		if(UpgradeManager.instance.upgradeOne == Enums.UpgradeNames.None && UpgradeManager.instance.upgradeTwo == Enums.UpgradeNames.None)
 		{
 			GameObject.Find("item 1 window").SetActive(false);
 			GameObject.Find("item 2 window").SetActive(false);

@@ -1,0 +1,6 @@
+/// <summary>
+/// Every piece of a pirate gold drop was collected.
+/// </summary>
+public class AllPirateGoldCollectedEvent : IEvent
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// An angel poro was saved.
+/// </summary>
+public class AngelPoroSavedEvent : IEvent
+{
+}

@@ -1,0 +1,101 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts mustache poros caught, across games. numDone is saved, so progress survives restarts.
+/// </summary>
+public class CatchMustachePoroAchievement : BPRAchievement
+{
+	public int num;
+	public int numDone;
+	
+	public CatchMustachePoroAchievement( int l_num, string title, bool l_isSecret ) : base( Enums.AchievementType.CatchMustachePoro, title, l_isSecret )
+	{
+		num = l_num;
+		numDone = 0;
+	}
+
+	override public string title
+	{
+		get { return Localization.Get("grabmustacheporo achievement, title - "+_title.ToLower().Replace("!", string.Empty)); }
+		protected set { _title = value; }
+	}
+	
+	override public string text
+	{
+		get { return string.Format(Localization.Get("grabmustacheporo achievement, description"), NumberFormatTool.FormattedNumber(num)); }
+	}
+	
+	override public void initialize()
+	{
+		if(!initialized)
+		{
+			EventManager.instance.AddListener( this, "MustachePoroCaughtEvent", onTick );
+			initialized = true;
+		}
+	}
+	
+	private bool onTick( IEvent e )
+	{
+		if(!completed)
+		{
+			numDone++;
+			if(numDone >= num)
+			{
+				_completed = true;
+				
+				removeEventListeners();
+				
+				AchievementsManager.MarkAchievementCompleted(this, true);
+			}
+			else
+			{
+				updatedThisGame = true;
+			}
+		}
+			
+		return true;
+	}
+
+	protected override void removeEventListeners()
+	{
+		EventManager.instance.DetachListener( this, "MustachePoroCaughtEvent", onTick );
+	}
+
+	override public float getProgress()
+	{
+		if(!completed && num > 1)
+		{
+			return 100f*((float)numDone/(float)num);
+		}
+		
+		return base.getProgress();
+	}
+
+	override public string getProgressString()
+	{
+		if(!completed)
+		{
+			return string.Format(Localization.Get("grabmustacheporo achievement, progress"), NumberFormatTool.FormattedNumber(numDone), NumberFormatTool.FormattedNumber(num));
+		}
+		
+		return base.getProgressString();
+	}
+	
+	override protected void loadAchievement()
+	{
+		base.loadAchievement();
+		numDone = SaveDataManager.instance.GetInt("Achievement"+_title+"NumDone", numDone);
+	}
+	
+	override public void saveSelf()
+	{
+		base.saveSelf();
+		SaveDataManager.instance.SetInt("Achievement"+_title+"NumDone", numDone, false );
+	}
+	
+	override public void deleteSelf()
+	{
+		base.deleteSelf();
+		SaveDataManager.instance.DeleteKey("Achievement"+_title+"NumDone");
+	}
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+
+/// <summary>
+/// Completes when num poros are caught within a single infinite mode game. The count is kept in
+/// memory only and cleared at each game start; catches in story mode are not counted.
+/// </summary>
+public class CatchPorosInfiniteModeAchievement : BPRAchievement
+{
+	int num;
+	
+	int numThisGame;
+	
+	public CatchPorosInfiniteModeAchievement( int l_num, string title, bool l_isSecret ) : base( Enums.AchievementType.CatchPorosInfiniteMode, title, l_isSecret )
+	{
+		num = l_num;
+	}
+
+	override public string title
+	{
+		get { return Localization.Get("grabporosinfinitemode achievement, title - "+_title.ToLower().Replace("!", string.Empty)); }
+		protected set { _title = value; }
+	}
+	
+	override public string text
+	{
+		get { return string.Format(Localization.Get("grabporosinfinitemode achievement, description"), NumberFormatTool.FormattedNumber(num)); }
+	}
+	
+	override public void initialize()
+	{
+		if(!initialized)
+		{
+			EventManager.instance.AddListener( this, "GameStartedEvent", onNewGame );
+			EventManager.instance.AddListener( this, "PoroCaughtEvent", onCatch );
+			initialized = true;
+		}
+	}
+	
+	private bool onNewGame( IEvent e )
+	{
+		numThisGame = 0;
+		
+		return true;
+	}
+	
+	private bool onCatch( IEvent e )
+	{
+		if(!completed && StartingGameInfoManager.isInfiniteMode)
+		{
+			numThisGame++;
+			if(numThisGame >= num)
+			{
+				_completed = true;
+				
+				removeEventListeners();
+				
+				AchievementsManager.MarkAchievementCompleted(this, true);
+			}
+		}
+			
+		return true;
+	}
+
+	protected override void removeEventListeners()
+	{
+		EventManager.instance.DetachListener( this, "GameStartedEvent", onNewGame );
+		EventManager.instance.DetachListener( this, "PoroCaughtEvent", onCatch );
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A flung poro was caught in the air.
+/// </summary>
+public class CaughtFlungPoroInAirEvent : IEvent
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The player danced with Braum.
+/// </summary>
+public class DancedWithBraumEvent : IEvent
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The deadly venom stacks the player carries.
+/// </summary>
+public class DeadlyVenomBehavior : MonoBehaviour
+{
+	public int num;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A new game started.
+/// </summary>
+public class GameStartedEvent : IEvent
+{
+}

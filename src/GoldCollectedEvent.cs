@@ -1,0 +1,6 @@
+/// <summary>
+/// Gold was picked up; CurrencyManager holds the amounts.
+/// </summary>
+public class GoldCollectedEvent : IEvent
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The player ran into a barrier.
+/// </summary>
+public class HitByBarrierEvent : IEvent
+{
+}

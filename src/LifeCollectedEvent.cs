@@ -1,0 +1,6 @@
+/// <summary>
+/// The player collected a life.
+/// </summary>
+public class LifeCollectedEvent : IEvent
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A mustache poro was caught.
+/// </summary>
+public class MustachePoroCaughtEvent : IEvent
+{
+}

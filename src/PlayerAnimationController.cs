@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the player's clips on its tk2dSpriteAnimator; noMoreRunning keeps the run clip from
+/// coming back.
+/// </summary>
+public class PlayerAnimationController : MonoBehaviour
+{
+	private static PlayerAnimationController mInstance;
+	public static PlayerAnimationController instance { get { return mInstance; } }
+
+	public bool noMoreRunning;
+	public float shadowOffset;
+
+	private tk2dSpriteAnimator animator;
+
+	void Awake()
+	{
+		mInstance = this;
+		animator = GetComponent<tk2dSpriteAnimator>();
+	}
+
+	public void PlayGrabAnimation()
+	{
+		animator.Play("grab");
+	}
+
+	public void ResumeAllAnimations()
+	{
+		if (!noMoreRunning)
+			animator.Play("run");
+	}
+
+	/// <summary>
+	/// Only null is passed in the game.
+	/// </summary>
+	public void PlayBossUppercutAnimation(GameObject l_boss)
+	{
+		animator.Play("boss_uppercut");
+	}
+
+	/// <summary>
+	/// Where the player's shadow lies: under the player, or with l_atLane under its nearest lane.
+	/// </summary>
+	public float ShadowY(bool l_atLane)
+	{
+		float y = transform.position.y;
+		if (l_atLane)
+			y = LaneManager.instance.LaneY(LaneManager.instance.NearestLane(y));
+		return y + shadowOffset;
+	}
+}

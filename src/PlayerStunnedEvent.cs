@@ -1,0 +1,6 @@
+/// <summary>
+/// The player was stunned.
+/// </summary>
+public class PlayerStunnedEvent : IEvent
+{
+}

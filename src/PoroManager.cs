@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class PoroManager : MonoBehaviour
+{
+	private static PoroManager mInstance;
+	public static PoroManager instance { get { return mInstance; } }
+
+	private const string HIGH_SCORE_KEY = "HighScore";
+
+	/// <summary>
+	/// Poros caught in the current game.
+	/// </summary>
+	public int numPorosCaught { get; set; }
+
+	/// <summary>
+	/// Best number of poros caught in one game; kept in the save.
+	/// </summary>
+	public int highScore
+	{
+		get { return SaveDataManager.instance.GetInt(HIGH_SCORE_KEY, 0); }
+		set { SaveDataManager.instance.SetInt(HIGH_SCORE_KEY, value, false); }
+	}
+
+	void Awake()
+	{
+		mInstance = this;
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A poro got past the player uncaught.
+/// </summary>
+public class PoroMissedEvent : IEvent
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A poro was teleported.
+/// </summary>
+public class PoroTeleportedEvent : IEvent
+{
+}

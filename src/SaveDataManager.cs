@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+/// <summary>
+/// Keeps the saved values by key and writes them all to savedata.txt under the persistent data path,
+/// one "key<TAB>value" line each, with backslash, tab and line breaks escaped. Awake reads the file
+/// back. A setter's l_saveNow writes the file at once; with false the value waits for Save().
+/// </summary>
+public class SaveDataManager : MonoBehaviour
+{
+	private const string FILE_NAME = "savedata.txt";
+	private const string HAS_SEEN_INTRO_COMIC_KEY = "HasSeenIntroComic";
+
+	private static SaveDataManager mInstance;
+	public static SaveDataManager instance { get { return mInstance; } }
+
+	private Dictionary<string, string> values = new Dictionary<string, string>();
+
+	private string filePath
+	{
+		get { return Path.Combine(Application.persistentDataPath, FILE_NAME); }
+	}
+
+	public bool hasSeenIntroComic
+	{
+		get { return GetBool(HAS_SEEN_INTRO_COMIC_KEY, false); }
+		set { SetBool(HAS_SEEN_INTRO_COMIC_KEY, value); }
+	}
+
+	void Awake()
+	{
+		mInstance = this;
+		Load();
+	}
+
+	private void Load()
+	{
+		values.Clear();
+		if(!File.Exists(filePath))
+			return;
+		foreach(string line in File.ReadAllLines(filePath))
+		{
+			int tab = line.IndexOf('\t');
+			if(tab > 0)
+				values[Unescape(line.Substring(0, tab))] = Unescape(line.Substring(tab + 1));
+		}
+	}
+
+	public void Save()
+	{
+		StringBuilder text = new StringBuilder();
+		foreach(KeyValuePair<string, string> entry in values)
+			text.Append(Escape(entry.Key)).Append('\t').Append(Escape(entry.Value)).Append('\n');
+		Directory.CreateDirectory(Application.persistentDataPath);
+		File.WriteAllText(filePath, text.ToString());
+	}
+
+	public void DeleteKey(string l_key)
+	{
+		values.Remove(l_key);
+	}
+
+	public string GetString(string l_key, string l_default = null)
+	{
+		string value;
+		return values.TryGetValue(l_key, out value) ? value : l_default;
+	}
+
+	/// <summary>
+	/// l_keepExisting: when true, a value already saved under the key is left as it is.
+	/// </summary>
+	public void SetString(string l_key, string l_value, bool l_saveNow = true, bool l_keepExisting = false)
+	{
+		if(l_keepExisting && values.ContainsKey(l_key))
+			return;
+		if(l_value == null)
+			values.Remove(l_key);
+		else
+			values[l_key] = l_value;
+		if(l_saveNow)
+			Save();
+	}
+
+	public bool GetBool(string l_key, bool l_default)
+	{
+		bool value;
+		return bool.TryParse(GetString(l_key), out value) ? value : l_default;
+	}
+
+	public void SetBool(string l_key, bool l_value, bool l_saveNow = true, bool l_keepExisting = false)
+	{
+		SetString(l_key, l_value ? "True" : "False", l_saveNow, l_keepExisting);
+	}
+
+	public int GetInt(string l_key, int l_default)
+	{
+		int value;
+		return int.TryParse(GetString(l_key), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : l_default;
+	}
+
+	public void SetInt(string l_key, int l_value, bool l_saveNow = true)
+	{
+		SetString(l_key, l_value.ToString(CultureInfo.InvariantCulture), l_saveNow);
+	}
+
+	public float GetFloat(string l_key, float l_default)
+	{
+		float value;
+		return float.TryParse(GetString(l_key), NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : l_default;
+	}
+
+	public void SetFloat(string l_key, float l_value, bool l_saveNow = true)
+	{
+		SetString(l_key, l_value.ToString("R", CultureInfo.InvariantCulture), l_saveNow);
+	}
+
+	/// <summary>
+	/// Enums are saved by member name; a missing or unknown name gives the default.
+	/// </summary>
+	public T GetEnumType<T>(string l_key, T l_default) where T : struct
+	{
+		T value;
+		string text = GetString(l_key);
+		return text != null && Enum.TryParse<T>(text, out value) && Enum.IsDefined(typeof(T), value) ? value : l_default;
+	}
+
+	public void SetEnumType<T>(string l_key, T l_value, bool l_saveNow = true) where T : struct
+	{
+		SetString(l_key, l_value.ToString(), l_saveNow);
+	}
+
+	private static string Escape(string l_text)
+	{
+		return l_text.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
+	}
+
+	private static string Unescape(string l_text)
+	{
+		StringBuilder result = new StringBuilder(l_text.Length);
+		for(int i = 0; i < l_text.Length; i++)
+		{
+			char c = l_text[i];
+			if(c == '\\' && i + 1 < l_text.Length)
+			{
+				char next = l_text[++i];
+				result.Append(next == 't' ? '\t' : next == 'n' ? '\n' : next == 'r' ? '\r' : next);
+			}
+			else
+			{
+				result.Append(c);
+			}
+		}
+		return result.ToString();
+	}
+}

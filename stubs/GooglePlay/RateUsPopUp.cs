@@ -1,0 +1,44 @@
+// Stand-in for the rate-us popups of the Android and iOS native plug-ins: no dialog is drawn; the open popup waits for the answer that the host or a test gives.
+using System;
+using UnityEngine;
+
+public enum AndroidDialogResult { RATED, REMIND, DECLINED }
+public enum IOSDialogResult { RATED, REMIND, DECLINED }
+
+public class AndroidRateUsPopUp {
+	/// <summary>The popup on screen, or null.</summary>
+	public static AndroidRateUsPopUp current { get; private set; }
+	static AndroidRateUsPopUp(){ Engine.onReset += () => current = null; }
+
+	public string title, message, url;
+	public event Action<AndroidDialogResult> OnComplete;
+
+	public static AndroidRateUsPopUp Create(string title, string message, string url, string yes, string later, string no){
+		return current = new AndroidRateUsPopUp { title = title, message = message, url = url };
+	}
+
+	/// <summary>The player's choice (given by the host or a test): closes the popup and raises OnComplete.</summary>
+	public void Answer(AndroidDialogResult result){
+		if(current == this) current = null;
+		if(OnComplete != null) OnComplete(result);
+	}
+}
+
+public class IOSRateUsPopUp {
+	/// <summary>The popup on screen, or null.</summary>
+	public static IOSRateUsPopUp current { get; private set; }
+	static IOSRateUsPopUp(){ Engine.onReset += () => current = null; }
+
+	public string title, message;
+	public event Action<IOSDialogResult> OnComplete;
+
+	public static IOSRateUsPopUp Create(string title, string message, string rate, string remind, string declined){
+		return current = new IOSRateUsPopUp { title = title, message = message };
+	}
+
+	/// <summary>The player's choice (given by the host or a test): closes the popup and raises OnComplete.</summary>
+	public void Answer(IOSDialogResult result){
+		if(current == this) current = null;
+		if(OnComplete != null) OnComplete(result);
+	}
+}

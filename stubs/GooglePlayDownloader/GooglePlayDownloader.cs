@@ -1,0 +1,34 @@
+// Stand-in for the GooglePlayDownloader plug-in (APK expansion files): the expansion folder is a folder on this machine's disk named by the host or a test; the download writes the main file there.
+using System.IO;
+using UnityEngine;
+
+public static class GooglePlayDownloader {
+	/// <summary>Set by the host or a test: the expansion folder (null: no external storage) and the main file's name.</summary>
+	public static string expansionFolder;
+	public static string mainFileName = "main.obb";
+
+	static GooglePlayDownloader(){
+		Engine.onReset += () => { expansionFolder = null; mainFileName = "main.obb"; };
+	}
+
+	public static bool RunningOnAndroid(){
+		return Application.platform == RuntimePlatform.Android;
+	}
+
+	public static string GetExpansionFilePath(){
+		return expansionFolder;
+	}
+
+	/// <summary>The main expansion file's path when it is in the folder, else null.</summary>
+	public static string GetMainOBBPath(string expansionFilePath){
+		string path = Path.Combine(expansionFilePath, mainFileName);
+		return File.Exists(path) ? path : null;
+	}
+
+	/// <summary>The download: puts the main expansion file into the expansion folder.</summary>
+	public static void FetchOBB(){
+		if(expansionFolder == null) return;
+		Directory.CreateDirectory(expansionFolder);
+		File.WriteAllText(Path.Combine(expansionFolder, mainFileName), "expansion data");
+	}
+}
