@@ -74,6 +74,7 @@ public class CreateUniversalManagersScript : MonoBehaviour
 		{
 			preloaderCheck.enabled = true;
 		}
+		Invoke("InitializeSocialGamingManager", 0f);
 	}
 
 	GameObject CreateManager(string l_name)
@@ -124,7 +125,16 @@ public class CreateUniversalManagersScript : MonoBehaviour
 			social = obj.AddComponent<DummySocialGamingManager>();
 		}
 		social.leaderboardNames = leaderboardNames;
-		social.Initialize();
+	}
+
+	/// <summary>
+	/// Sign-in starts once the preloader listens for its friend-score result, which it subscribes to
+	/// in its first Update; begun earlier (in Awake, or while the expansion popup waits), the result
+	/// could arrive unheard and the preloader would wait for it for ever.
+	/// </summary>
+	void InitializeSocialGamingManager()
+	{
+		SocialGamingManager.instance.Initialize();
 	}
 
 	/// <summary>

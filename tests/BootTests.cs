@@ -1,0 +1,97 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class BootTests : EngineTest
+{
+	static bool OnTitle() { return Application.loadedLevel == Constants.instance.TITLE_SCREEN_INDEX && !ScreenManager.instance.isChangingScreens; }
+
+	static void Click(string path) { GameObject.Find("popups").transform.Find(path).gameObject.SendMessage("OnClick"); }
+
+	[Fact]
+	public void PreloaderReachesTheTitleScreenWithTheDummyServiceOffAndroid()
+	{
+		Scenes.Start();
+		FramesUntil(OnTitle);
+		Assert.IsType<DummySocialGamingManager>(SocialGamingManager.instance);
+		Assert.NotEmpty(AchievementsManager.achievements);
+	}
+
+	// Android: a present main file lets the boot go on; a missing one asks first, and the boot waits
+	// until yes has fetched it and the game has focus again.
+	[Theory, InlineData(true), InlineData(false)]
+	public void AndroidBootChecksTheExpansionFile(bool present)
+	{
+		Engine.platform = RuntimePlatform.Android;
+		GooglePlayDownloader.expansionFolder = Path.Combine(saveFolder, "obb");
+		if(present) GooglePlayDownloader.FetchOBB();
+		Scenes.Start();
+		Frames(60);
+		if(!present)
+		{
+			Assert.Equal(Enums.SecondaryPopupType.ConfirmDialogue, PopupManager.instance.currentSecondaryPopup);
+			Assert.True(PopupCollection.instance.confirmDialoguePopup.activeSelf);
+			Assert.Equal(Constants.instance.PRELOADER_SCREEN_INDEX, Application.loadedLevel);
+			Assert.False(ScreenManager.instance.isChangingScreens);
+			Click("Progress Warning Panel/yes button");
+			Assert.NotNull(GooglePlayDownloader.GetMainOBBPath(GooglePlayDownloader.expansionFolder));
+			Engine.Focus(true);
+			Assert.Equal(Enums.SecondaryPopupType.None, PopupManager.instance.currentSecondaryPopup);
+		}
+		FramesUntil(OnTitle);
+		Assert.False(Engine.quitCalled);
+	}
+
+	// The game cannot run without the file: "no" (or the back key) quits, and so does coming back from a download that left no file.
+	[Theory, InlineData("no button"), InlineData("yes button"), InlineData("back key")]
+	public void AndroidBootQuitsWithoutTheExpansionFile(string button)
+	{
+		Engine.platform = RuntimePlatform.Android;
+		GooglePlayDownloader.expansionFolder = Path.Combine(saveFolder, "obb");
+		Scenes.Start();
+		Frames(2);
+		Engine.keysUp.Add(button == "back key" ? KeyCode.Escape : KeyCode.None);
+		Frames(1);
+		if(button != "back key") Click("Progress Warning Panel/" + button);
+		if(button == "yes button")
+		{
+			Assert.False(Engine.quitCalled);
+			File.Delete(GooglePlayDownloader.GetMainOBBPath(GooglePlayDownloader.expansionFolder));
+			Engine.Focus(true);
+		}
+		Assert.True(Engine.quitCalled);
+	}
+
+	[Fact]
+	public void AndroidBootWithoutStorageShowsTheMessageAndWaits()
+	{
+		Engine.platform = RuntimePlatform.Android;
+		Scenes.Start();
+		Frames(60);
+		Assert.Equal(Enums.SecondaryPopupType.ConfirmMessage, PopupManager.instance.currentSecondaryPopup);
+		Assert.Equal(Localization.Get("no external storage"), PopupCollection.instance.confirmMessagePopup.transform.Find("text").GetComponent<UILabel>().text);
+		Assert.NotEqual("no external storage", Localization.Get("no external storage"));
+		Assert.Equal(Constants.instance.PRELOADER_SCREEN_INDEX, Application.loadedLevel);
+	}
+
+	// Signed in: local progress above the server's is pushed up, and what the server has unlocked is marked done locally.
+	[Fact]
+	public void AndroidBootSyncsAchievementsBothWays()
+	{
+		Engine.platform = RuntimePlatform.Android;
+		GooglePlayDownloader.expansionFolder = Path.Combine(saveFolder, "obb");
+		GooglePlayDownloader.FetchOBB();
+		GooglePlayConnection.connectSucceeds = true;
+		GooglePlayManager gp = GooglePlayManager.instance;
+		gp.player = new GooglePlayerTemplate("me", "Me");
+		gp.achievements["com.cyvevel.bpr.as_long_as_it_takes"] = new GPAchievement();
+		gp.achievements["com.cyvevel.bpr.six_figures"] = new GPAchievement { state = GPAchievementState.STATE_UNLOCKED };
+		Scenes.Start();
+		BPRAchievement up = AchievementsManager.achievements[0], down = AchievementsManager.achievements[1];
+		up.completed = true;
+		FramesUntil(OnTitle);
+		Assert.IsType<BPRGooglePlayManager>(SocialGamingManager.instance);
+		Assert.Equal(GPAchievementState.STATE_UNLOCKED, gp.achievements[up.socialGamingID].state);
+		Assert.True(down.completed);
+	}
+}
