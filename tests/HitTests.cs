@@ -125,8 +125,7 @@ public class HitTests : GameTest
 		boss.SqueezeSelf();
 		boss.PullSelf();
 		velkoz.SendMessage("OnTriggerStay", poro);
-		Assert.Equal((2f, false, true, 1f), (box.size.x, box.enabled, run.enabled, SpeedManager.instance.currentSpeed));
-		Assert.Null(velkoz.transform.parent);
+		Assert.Equal((2f, false, true, 1f, null), (box.size.x, box.enabled, run.enabled, SpeedManager.instance.currentSpeed, velkoz.transform.parent));
 		Assert.Equal("velkoz_tossed", animator.CurrentClip.name);
 		Assert.Equal("boss_uppercut", player.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
 		Assert.False(boss.hasStartedSqueeze || boss.hasBeenSqueezed || boss.hasBeenPulled);

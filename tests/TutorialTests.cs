@@ -11,9 +11,8 @@ public class TutorialTests : GameTest
 	{
 		Arrows(0f);
 		Transform root = Scenes.Make("Touch Control Panel").transform;
-		foreach(string path in new[] {
-			"control scheme pressing hemispheres: left panel/tutorial label/text", "control scheme pressing hemispheres: left panel/thumb 1",
-			"control scheme pressing hemispheres: left panel/thumb 2", "control scheme pressing hemispheres: left panel/tutorial label 2/text",
+		string left = "control scheme pressing hemispheres: left panel/";
+		foreach(string path in new[] { left + "tutorial label/text", left + "thumb 1", left + "thumb 2", left + "tutorial label 2/text",
 			"middle tutorial panel/tutorial label/text", "right panel/right hemisphere", "right panel/thumb", "right panel/ripple",
 			"right panel/tutorial label/text", "end tutorial panel/tutorial label" })
 		{
