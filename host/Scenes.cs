@@ -20,7 +20,7 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// The engine's part at start: registers the levels' builders and builds the preloader scene.
+	/// The engine's part at start: registers the title and setup screens' builders and builds the preloader scene.
 	/// </summary>
 	public static void Start()
 	{
@@ -29,13 +29,12 @@ public static class Scenes
 		BuildPreloader();
 	}
 
-	public static void BuildPreloader()
+	static void BuildPreloader()
 	{
 		GameObject doors = Make("screen transition", null, false);
 		foreach(string half in new[] { "left half", "right half" })
 		{
 			TweenPosition tween = Make(half, doors.transform).AddComponent<TweenPosition>();
-			tween.from = new Vector3(half == "left half" ? -500 : 500, 0, 0);
 			tween.duration = 0.3f;
 			tween.enabled = false;
 		}
@@ -46,10 +45,9 @@ public static class Scenes
 		doors.SetActive(true);
 
 		PopupCollection popups = Make("popups").AddComponent<PopupCollection>();
-		popups.confirmDialoguePopup = popups.progressWarningSecondaryPopup = WarningPanel(popups.transform);
+		popups.confirmDialoguePopup = WarningPanel(popups.transform);
 		popups.confirmMessagePopup = Make("confirm message", popups.transform);
 		Make("text", popups.confirmMessagePopup.transform).AddComponent<UILabel>();
-		Make("ok button", popups.confirmMessagePopup.transform).AddComponent<ConfirmMessageSecondaryPopupOKButtonBehavior>();
 
 		GameObject preloader = Make("preloader", null, false);
 		CreateUniversalManagersScript start = preloader.AddComponent<CreateUniversalManagersScript>();
@@ -63,14 +61,17 @@ public static class Scenes
 		preloader.SetActive(true);
 	}
 
-	public static void BuildTitle()
+	/// <summary>
+	/// The back key on the title screen warns through the panel and opens the options.
+	/// </summary>
+	static void BuildTitle()
 	{
 		PopupCollection popups = Make("popups").AddComponent<PopupCollection>();
 		popups.progressWarningSecondaryPopup = WarningPanel(popups.transform);
 		popups.optionsPopup = Make("options", popups.transform);
 	}
 
-	public static void BuildSetup()
+	static void BuildSetup()
 	{
 		PopupCollection popups = Make("popups").AddComponent<PopupCollection>();
 		popups.selectChampionPopup = Make("select champion", popups.transform);

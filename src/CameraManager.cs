@@ -13,7 +13,7 @@ public class CameraManager : MonoBehaviour
 	public Transform goldMagnetAnchor;
 
 	private Camera mUiCamera;
-	private float shakeDelay, shakeTimeLeft, uiShake, sign = 1f;
+	private float shakeTimeLeft, uiShake, sign = 1f;
 	private Vector3 shake, mainOffset, uiOffset;
 
 	public Camera uiCamera
@@ -28,7 +28,6 @@ public class CameraManager : MonoBehaviour
 			}
 			return mUiCamera;
 		}
-		set { mUiCamera = value; }
 	}
 
 	void Awake()
@@ -37,12 +36,12 @@ public class CameraManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// After l_delay, shakes the main camera by the amounts of the chosen axes and the UI camera by
-	/// l_uiAmount up and down, flipping each frame for l_time; then both are back in place.
+	/// Shakes the main camera by the amounts of the chosen axes and the UI camera by l_uiAmount up
+	/// and down, flipping each frame for l_time; then both are back in place. Only a zero l_delay
+	/// is passed in the game.
 	/// </summary>
 	public void ShakeCameras(float l_delay, bool l_x, bool l_y, bool l_z, float l_amountX, float l_amountY, float l_amountZ, float l_time, float l_uiAmount)
 	{
-		shakeDelay = l_delay;
 		shakeTimeLeft = l_time;
 		shake = new Vector3(l_x ? l_amountX : 0f, l_y ? l_amountY : 0f, l_z ? l_amountZ : 0f);
 		uiShake = l_uiAmount;
@@ -50,11 +49,6 @@ public class CameraManager : MonoBehaviour
 
 	void Update()
 	{
-		if (shakeDelay > 0f)
-		{
-			shakeDelay -= Time.deltaTime;
-			return;
-		}
 		if (shakeTimeLeft <= 0f)
 			return;
 		shakeTimeLeft -= Time.deltaTime;

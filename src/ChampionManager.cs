@@ -133,14 +133,11 @@ public class ChampionManager : MonoBehaviour
 	private int NumCompletedAchievements()
 	{
 		int count = 0;
-		if (AchievementsManager.achievements != null)
+		for (int i = 0; i < AchievementsManager.achievements.Count; i++)
 		{
-			for (int i = 0; i < AchievementsManager.achievements.Count; i++)
+			if (AchievementsManager.achievements[i].completed)
 			{
-				if (AchievementsManager.achievements[i].completed)
-				{
-					count++;
-				}
+				count++;
 			}
 		}
 		return count;

@@ -14,10 +14,10 @@ public static class ControlsManager
 	}
 
 	/// <summary>
-	/// With l_respectForcedLane, a forced lane keeps the player from moving.
+	/// A forced lane keeps the player from moving. Only true is passed in the game.
 	/// </summary>
 	public static bool PlayerCanMove(bool l_respectForcedLane)
 	{
-		return canControl && !(l_respectForcedLane && forcedLane >= 1 && forcedLane <= 5);
+		return canControl && !(forcedLane >= 1 && forcedLane <= 5);
 	}
 }

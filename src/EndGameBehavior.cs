@@ -42,20 +42,13 @@ public class EndGameBehavior : MonoBehaviour
 			StatisticsManager.IncrementStatistic(StatisticsManager.numTimesGameBeatenKey, false);
 		}
 
-		if (SocialGamingManager.instance != null && PoroManager.instance.highScore > 0)
+		if (PoroManager.instance.highScore > 0)
 		{
 			SocialGamingManager.instance.ReportScore(PoroManager.instance.highScore, Constants.instance.INFINITE_MODE_LEADERBOARD_INDEX);
 		}
 
-		if (AchievementsManager.achievements != null)
-		{
-			AchievementsManager.ReportProgressToSocialGaming();
-			// Writes every achievement and then the save file.
-			AchievementsManager.SaveAchievements();
-		}
-		else
-		{
-			SaveDataManager.instance.Save();
-		}
+		AchievementsManager.ReportProgressToSocialGaming();
+		// Writes every achievement and then the save file.
+		AchievementsManager.SaveAchievements();
 	}
 }

@@ -98,7 +98,6 @@ public class Enums
 	public enum NotificationType
 	{
 		Achievement,
-		Cheevo,
 		Champion,
 		Infinite
 	}

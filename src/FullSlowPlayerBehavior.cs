@@ -20,14 +20,12 @@ public class FullSlowPlayerBehavior : MonoBehaviour
 	void OnEnable()
 	{
 		timeLeft = timeToSlowFor;
-		if (SpeedManager.instance != null)
-			SpeedManager.instance.slowFactor = horizontalSlowFactor;
+		SpeedManager.instance.slowFactor = horizontalSlowFactor;
 	}
 
 	void OnDisable()
 	{
-		if (SpeedManager.instance != null)
-			SpeedManager.instance.slowFactor = 1f;
+		SpeedManager.instance.slowFactor = 1f;
 	}
 
 	void Update()

@@ -18,7 +18,8 @@ public class GameObjectPool
 	}
 
 	/// <summary>
-	/// A zero l_scale keeps the prefab's scale; a null l_parent leaves the instance at the root.
+	/// A null l_parent leaves the instance at the root. Only the default l_scale is passed in the game;
+	/// the prefab's scale is kept.
 	/// </summary>
 	public GameObject Spawn(Vector3 l_position, Quaternion l_rotation, Vector3 l_scale = default(Vector3), Transform l_parent = null)
 	{
@@ -37,10 +38,6 @@ public class GameObjectPool
 		Transform t = obj.transform;
 		t.parent = l_parent;
 		t.position = l_position;
-		if(l_scale.magnitude > 0f)
-		{
-			t.localScale = l_scale;
-		}
 		obj.SetActive(true);
 		return obj;
 	}

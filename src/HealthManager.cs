@@ -5,7 +5,7 @@ public class HealthManager : MonoBehaviour
 	private static HealthManager mInstance;
 	public static HealthManager instance { get { return mInstance; } }
 
-	public const int STARTING_LIVES = 3;
+	private const int STARTING_LIVES = 3;
 
 	/// <summary>
 	/// Lives left in the current game.

@@ -29,7 +29,7 @@ public class LaneManager : MonoBehaviour
 	public int NearestLane(float l_y)
 	{
 		int nearest = lowestLane;
-		for (int i = lowestLane + 1; i <= highestLane && i < lanes.Length; i++)
+		for (int i = lowestLane + 1; i <= highestLane; i++)
 		{
 			if (Mathf.Abs(LaneY(i) - l_y) < Mathf.Abs(LaneY(nearest) - l_y))
 				nearest = i;

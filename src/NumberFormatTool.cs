@@ -1,5 +1,4 @@
 using System.Globalization;
-using System.Text;
 
 /// <summary>
 /// Whole numbers as shown on screen, with thousands separators (12,345), and back.
@@ -12,20 +11,10 @@ public static class NumberFormatTool
 	}
 
 	/// <summary>
-	/// Reads a number written by FormattedNumber (or plain digits); anything else but digits and a
-	/// leading minus is skipped. Text with no digits gives 0.
+	/// Reads a number written by FormattedNumber; an empty label gives 0.
 	/// </summary>
 	public static int ParseInt(string l_text)
 	{
-		if(string.IsNullOrEmpty(l_text))
-			return 0;
-		StringBuilder digits = new StringBuilder();
-		foreach(char c in l_text.Trim())
-		{
-			if(char.IsDigit(c) || (c == '-' && digits.Length == 0))
-				digits.Append(c);
-		}
-		int value;
-		return int.TryParse(digits.ToString(), NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out value) ? value : 0;
+		return string.IsNullOrEmpty(l_text) ? 0 : int.Parse(l_text, NumberStyles.AllowThousands, CultureInfo.InvariantCulture);
 	}
 }

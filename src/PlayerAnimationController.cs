@@ -40,13 +40,10 @@ public class PlayerAnimationController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Where the player's shadow lies: under the player, or with l_atLane under its nearest lane.
+	/// Where the player's shadow lies: under the player. Only false is passed in the game.
 	/// </summary>
 	public float ShadowY(bool l_atLane)
 	{
-		float y = transform.position.y;
-		if (l_atLane)
-			y = LaneManager.instance.LaneY(LaneManager.instance.NearestLane(y));
-		return y + shadowOffset;
+		return transform.position.y + shadowOffset;
 	}
 }

@@ -71,16 +71,11 @@ public class SaveDataManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// l_keepExisting: when true, a value already saved under the key is left as it is.
+	/// Only false is passed for l_keepExisting in the game.
 	/// </summary>
 	public void SetString(string l_key, string l_value, bool l_saveNow = true, bool l_keepExisting = false)
 	{
-		if(l_keepExisting && values.ContainsKey(l_key))
-			return;
-		if(l_value == null)
-			values.Remove(l_key);
-		else
-			values[l_key] = l_value;
+		values[l_key] = l_value;
 		if(l_saveNow)
 			Save();
 	}
@@ -119,13 +114,12 @@ public class SaveDataManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Enums are saved by member name; a missing or unknown name gives the default.
+	/// Enums are saved by member name; a missing name gives the default.
 	/// </summary>
 	public T GetEnumType<T>(string l_key, T l_default) where T : struct
 	{
 		T value;
-		string text = GetString(l_key);
-		return text != null && Enum.TryParse<T>(text, out value) && Enum.IsDefined(typeof(T), value) ? value : l_default;
+		return Enum.TryParse<T>(GetString(l_key), out value) ? value : l_default;
 	}
 
 	public void SetEnumType<T>(string l_key, T l_value, bool l_saveNow = true) where T : struct

@@ -21,7 +21,7 @@ public class StunnedBehavior : MonoBehaviour
 	void OnEnable()
 	{
 		timeLeft = timeToStunFor;
-		wasRunning = run != null && run.enabled;
+		wasRunning = run.enabled;
 		if (wasRunning)
 			run.enabled = false;
 	}

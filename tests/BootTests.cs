@@ -84,10 +84,10 @@ public class BootTests : EngineTest
 		GooglePlayConnection.connectSucceeds = true;
 		GooglePlayManager gp = GooglePlayManager.instance;
 		gp.player = new GooglePlayerTemplate("me", "Me");
-		gp.achievements["com.cyvevel.bpr.as_long_as_it_takes"] = new GPAchievement();
-		gp.achievements["com.cyvevel.bpr.six_figures"] = new GPAchievement { state = GPAchievementState.STATE_UNLOCKED };
 		Scenes.Start();
 		BPRAchievement up = AchievementsManager.achievements[0], down = AchievementsManager.achievements[1];
+		gp.achievements[up.socialGamingID] = new GPAchievement();
+		gp.achievements[down.socialGamingID] = new GPAchievement { state = GPAchievementState.STATE_UNLOCKED };
 		up.completed = true;
 		FramesUntil(OnTitle);
 		Assert.IsType<BPRGooglePlayManager>(SocialGamingManager.instance);

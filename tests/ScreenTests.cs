@@ -35,18 +35,18 @@ public class ScreenTests : EngineTest
 	{
 		StartManagers();
 		GameObject logo = Scenes.Make("logo");
-		UISprite riot = Scenes.Make("riot logo", logo.transform).AddComponent<UISprite>();
-		riot.gameObject.AddComponent<FadeInOrOutSpriteBehavior>();
+		UISprite logoSprite = Scenes.Make("riot logo", logo.transform).AddComponent<UISprite>();
+		logoSprite.gameObject.AddComponent<FadeInOrOutSpriteBehavior>();
 		PreloaderLogoAnimationsBehavior p = logo.AddComponent<PreloaderLogoAnimationsBehavior>();
 		p.timeToStayOnRiot = p.timeToFadeRiotOut = 0.5f;
 		p.timeToWaitToChangeScreens = 0.2f;
 		Frames(10);
-		Assert.Equal(1f, riot.alpha);
+		Assert.Equal(1f, logoSprite.alpha);
 		Frames(15);
-		Assert.InRange(riot.alpha, 0.05f, 0.95f);
+		Assert.InRange(logoSprite.alpha, 0.05f, 0.95f);
 		Assert.Equal(C.PRELOADER_SCREEN_INDEX, Application.loadedLevel);
 		FramesUntil(() => Application.loadedLevel == C.TITLE_SCREEN_INDEX && !ScreenManager.instance.isChangingScreens);
-		Assert.Equal(0f, riot.alpha);
+		Assert.Equal(0f, logoSprite.alpha);
 		Assert.False(p.enabled);
 	}
 

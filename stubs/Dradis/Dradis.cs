@@ -8,7 +8,7 @@ public static class Dradis {
 	public class GameEventBuilder {
 		public readonly string name;
 		public readonly Dictionary<string, object> values = new Dictionary<string, object>();
-		public readonly Dictionary<string, string> personalInfo = new Dictionary<string, string>();
+		readonly Dictionary<string, string> personalInfo = new Dictionary<string, string>();
 		/// <summary>The common values as they were when the event was sent.</summary>
 		public Dictionary<string, string> common { get; private set; }
 

@@ -23,7 +23,7 @@ public class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 }
 
 public class GooglePlayConnectionResult {
-	public GooglePlayConnectionResult(bool l_success){ IsSuccess = l_success; }
+	internal GooglePlayConnectionResult(bool l_success){ IsSuccess = l_success; }
 	public bool IsSuccess { get; private set; }
 }
 

@@ -10,7 +10,7 @@ public enum GPBoardTimeSpan { ALL_TIME }
 public enum GPCollectionType { FRIENDS }
 
 public class GooglePlayResult {
-	public GooglePlayResult(bool l_success){ isSuccess = l_success; }
+	internal GooglePlayResult(bool l_success){ isSuccess = l_success; }
 	public bool isSuccess { get; private set; }
 }
 
@@ -33,7 +33,7 @@ public class GooglePlayerTemplate {
 }
 
 public class GPScore {
-	public GPScore(string l_playerId, long l_score, int l_rank){ playerId = l_playerId; score = l_score; rank = l_rank; }
+	internal GPScore(string l_playerId, long l_score, int l_rank){ playerId = l_playerId; score = l_score; rank = l_rank; }
 	public string playerId { get; private set; }
 	public long score { get; private set; }
 	public int rank { get; private set; }
@@ -91,10 +91,10 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager> {
 		if(connected && achievements.TryGetValue(achievementId, out a)) a.state = GPAchievementState.STATE_UNLOCKED;
 	}
 
-	/// <summary>Adds steps (a positive count) to an incremental achievement; it unlocks at totalSteps.</summary>
+	/// <summary>Adds steps to an incremental achievement (a count that is not positive changes nothing); it unlocks at totalSteps.</summary>
 	public void IncrementAchievementById(string achievementId, int numsteps){
 		GPAchievement a;
-		if(!connected || numsteps <= 0 || !achievements.TryGetValue(achievementId, out a) || a.type != GPAchievementType.TYPE_INCREMENTAL) return;
+		if(!connected || numsteps <= 0 || !achievements.TryGetValue(achievementId, out a)) return;
 		a.currentSteps = Math.Min(a.currentSteps + numsteps, a.totalSteps);
 		if(a.currentSteps == a.totalSteps) a.state = GPAchievementState.STATE_UNLOCKED;
 	}

@@ -10,11 +10,11 @@ public class AndroidRateUsPopUp {
 	public static AndroidRateUsPopUp current { get; private set; }
 	static AndroidRateUsPopUp(){ Engine.onReset += () => current = null; }
 
-	public string title, message, url;
+	public string title;
 	public event Action<AndroidDialogResult> OnComplete;
 
 	public static AndroidRateUsPopUp Create(string title, string message, string url, string yes, string later, string no){
-		return current = new AndroidRateUsPopUp { title = title, message = message, url = url };
+		return current = new AndroidRateUsPopUp { title = title };
 	}
 
 	/// <summary>The player's choice (given by the host or a test): closes the popup and raises OnComplete.</summary>
@@ -29,11 +29,10 @@ public class IOSRateUsPopUp {
 	public static IOSRateUsPopUp current { get; private set; }
 	static IOSRateUsPopUp(){ Engine.onReset += () => current = null; }
 
-	public string title, message;
 	public event Action<IOSDialogResult> OnComplete;
 
 	public static IOSRateUsPopUp Create(string title, string message, string rate, string remind, string declined){
-		return current = new IOSRateUsPopUp { title = title, message = message };
+		return current = new IOSRateUsPopUp();
 	}
 
 	/// <summary>The player's choice (given by the host or a test): closes the popup and raises OnComplete.</summary>

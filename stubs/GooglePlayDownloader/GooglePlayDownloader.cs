@@ -3,12 +3,12 @@ using System.IO;
 using UnityEngine;
 
 public static class GooglePlayDownloader {
-	/// <summary>Set by the host or a test: the expansion folder (null: no external storage) and the main file's name.</summary>
+	/// <summary>Set by the host or a test: the expansion folder (null: no external storage).</summary>
 	public static string expansionFolder;
-	public static string mainFileName = "main.obb";
+	const string mainFileName = "main.obb";
 
 	static GooglePlayDownloader(){
-		Engine.onReset += () => { expansionFolder = null; mainFileName = "main.obb"; };
+		Engine.onReset += () => expansionFolder = null;
 	}
 
 	public static bool RunningOnAndroid(){
@@ -27,7 +27,6 @@ public static class GooglePlayDownloader {
 
 	/// <summary>The download: puts the main expansion file into the expansion folder.</summary>
 	public static void FetchOBB(){
-		if(expansionFolder == null) return;
 		Directory.CreateDirectory(expansionFolder);
 		File.WriteAllText(Path.Combine(expansionFolder, mainFileName), "expansion data");
 	}

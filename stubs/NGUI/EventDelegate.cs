@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class EventDelegate
 {
-	public MonoBehaviour target;
-	public string methodName;
+	readonly MonoBehaviour target;
+	readonly string methodName;
 
 	public EventDelegate(MonoBehaviour target, string methodName)
 	{
@@ -15,7 +15,7 @@ public class EventDelegate
 	}
 
 	/// <summary>Calls the target's method of that name with no arguments (any access, also on base classes); nothing when the target is gone.</summary>
-	public void Execute()
+	internal void Execute()
 	{
 		if (target == null) return;
 		for (Type t = target.GetType(); t != null; t = t.BaseType)

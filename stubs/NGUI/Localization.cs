@@ -27,7 +27,7 @@ public static class Localization
 			if (bytes == null) return;
 			mLanguage = value;
 			mValues.Clear();
-			foreach (string raw in Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF').Split('\n'))
+			foreach (string raw in Encoding.UTF8.GetString(bytes).Split('\n'))
 			{
 				string line = raw.TrimEnd('\r'), trimmed = line.Trim();
 				int i = line.IndexOf(" = ");

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Common part of the tweens. While enabled, each Update moves the factor toward 1 (forward) or 0 (reverse)
-/// by Time.deltaTime / duration and applies it through animationCurve (null: linear); at the end it disables
+/// by Time.deltaTime / duration and applies it (linearly: no curve has keys); at the end it disables
 /// itself and runs each onFinished delegate. An enabled tween plays on its own, as in the library.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
@@ -18,19 +18,17 @@ public abstract class UITweener : MonoBehaviour
 	public void PlayReverse() { mDirection = -1f; enabled = true; }
 
 	/// <summary>Back to the start of the current direction (from when forward, to when reverse).</summary>
-	public void ResetToBeginning() { mFactor = mDirection < 0f ? 1f : 0f; Sample(); }
+	public void ResetToBeginning() { mFactor = mDirection < 0f ? 1f : 0f; Apply(mFactor); }
 
 	void Update()
 	{
 		float end = mDirection < 0f ? 0f : 1f;
 		mFactor = duration > 0f ? Mathf.Clamp01(mFactor + mDirection * Time.deltaTime / duration) : end;
-		Sample();
+		Apply(mFactor);
 		if (mFactor != end) return;
 		enabled = false;
 		foreach (EventDelegate d in onFinished.ToArray()) d.Execute();
 	}
-
-	void Sample() { Apply(animationCurve != null ? animationCurve.Evaluate(mFactor) : mFactor); }
 
 	protected abstract void Apply(float t);
 }

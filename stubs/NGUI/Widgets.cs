@@ -3,12 +3,11 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-	public class AnchorPoint { public Transform target; }
+	public struct AnchorPoint { public Transform target; }
 
 	public int height;
-	public Color color = Color.white;
-	public AnchorPoint leftAnchor = new AnchorPoint();
-	public AnchorPoint rightAnchor = new AnchorPoint();
+	public Color color = new Color(1, 1, 1, 1);
+	public AnchorPoint leftAnchor, rightAnchor;
 	public float alpha { get { return color.a; } set { color.a = value; } }
 }
 

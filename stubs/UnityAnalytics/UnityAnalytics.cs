@@ -5,7 +5,7 @@ using System.Linq;
 namespace UnityEngine.Cloud.Analytics {
 	public static class UnityAnalytics {
 		/// <summary>The app id given to StartSDK, or null before it.</summary>
-		public static string appId { get; private set; }
+		static string appId;
 		/// <summary>Every custom event (name, values), in order.</summary>
 		public static readonly List<KeyValuePair<string, Dictionary<string, object>>> sent = new List<KeyValuePair<string, Dictionary<string, object>>>();
 

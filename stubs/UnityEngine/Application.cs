@@ -28,7 +28,6 @@ namespace UnityEngine
 	{
 		internal int level, steps;
 		public float progress { get; internal set; }
-		public bool isDone { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
 	}
 
@@ -55,8 +54,6 @@ namespace UnityEngine
 	public static class Screen
 	{
 		public static int sleepTimeout { get; set; }
-		public static int width { get { return Engine.screenWidth; } }
-		public static int height { get { return Engine.screenHeight; } }
 	}
 
 	public static class QualitySettings

@@ -37,15 +37,6 @@ namespace UnityEngine
 			enabledRun = false;
 			Engine.Send(this, "OnDisable");
 		}
-
-		internal void DestroyComponent(bool messages)
-		{
-			if (destroyed) return;
-			if (messages) { Deactivate(); if (awoken) Engine.Send(this, "OnDestroy"); }
-			destroyed = true;
-			gameObject.components.Remove(this);
-			Engine.components.Remove(this);
-		}
 	}
 
 	public class Behaviour : Component

@@ -34,8 +34,9 @@ namespace UnityEngine
 		public static int graphicsPixelFillrate, graphicsShaderLevel, graphicsMemorySize, systemMemorySize;
 		public static string persistentDataPath;
 		public static Camera mainCamera;
-		public static int screenWidth, screenHeight;
-		public static float worldUnitsPerPixel;
+		/// The screen in pixels, and the world units a pixel covers (Camera.ScreenPointToRay).
+		internal const int screenWidth = 960, screenHeight = 640;
+		internal const float worldUnitsPerPixel = 0.01f;
 
 		static Engine() { Defaults(); }
 
@@ -50,9 +51,8 @@ namespace UnityEngine
 			systemLanguage = SystemLanguage.English;
 			deviceUniqueIdentifier = "0123456789abcdef0123456789abcdef";
 			graphicsPixelFillrate = 2000; graphicsShaderLevel = 30; graphicsMemorySize = 512; systemMemorySize = 2048;
-			persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BPRGame");
+			persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "game-save");
 			mainCamera = null;
-			screenWidth = 960; screenHeight = 640; worldUnitsPerPixel = 0.01f;
 			Time.time = 0; Time.deltaTime = 0;
 			Application.loadedLevel = 0; Application.targetFrameRate = -1;
 			QualitySettings.vSyncCount = 1; Screen.sleepTimeout = -2;
@@ -99,7 +99,6 @@ namespace UnityEngine
 				loads.Remove(op);
 				LoadLevel(op.level);
 				op.progress = 1f;
-				op.isDone = true;
 			}
 			keysDown.Clear(); keysUp.Clear();
 		}
@@ -110,7 +109,7 @@ namespace UnityEngine
 		internal static void LoadLevel(int index)
 		{
 			foreach (GameObject g in gameObjects.ToArray())
-				if (!g.destroyed && g.transform.mParent is null && !g.keep) g.DestroyTree(true);
+				if (!g.destroyed && g.transform.mParent is null && !g.keep) g.DestroyTree();
 			Action build;
 			if (levels.TryGetValue(index, out build)) build();
 			Application.loadedLevel = index;
@@ -125,11 +124,10 @@ namespace UnityEngine
 		}
 
 		/// Calls the named instance method (public or not, on the class or its bases) with these arguments, if there is one.
-		/// A one-argument message falls back to a method without parameters. Exceptions reach the caller unwrapped.
+		/// Exceptions reach the caller unwrapped.
 		internal static void Send(Component c, string method, params object[] args)
 		{
 			MethodInfo m = Lookup(c.GetType(), method, args.Length);
-			if (m is null && args.Length == 1) { m = Lookup(c.GetType(), method, 0); args = new object[0]; }
 			if (m is null) return;
 			try { m.Invoke(c, args); }
 			catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }

@@ -6,14 +6,11 @@ namespace UnityEngine
 {
 	public sealed class GameObject : Object
 	{
-		internal bool mActive = true, mActiveH = true, keep, dying;
+		internal bool mActive = true, mActiveH = true, keep;
 		internal List<Component> components = new List<Component>();
 
-		/// Layer number (0-31); Physics.Raycast tests the bit (1 << layer) against its mask.
-		public int layer;
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -25,7 +22,7 @@ namespace UnityEngine
 		}
 
 		public bool activeSelf { get { return mActive; } }
-		public bool activeInHierarchy { get { return mActive && (transform.mParent is null || transform.mParent.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return mActive && (transform.mParent is null || transform.mParent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value)
 		{
@@ -70,32 +67,18 @@ namespace UnityEngine
 			foreach (Component c in components.ToArray()) if (!c.destroyed) Engine.Send(c, methodName, args);
 		}
 
-		/// The first active object with this name ("a/b" walks down from an active root named "a").
+		/// The first active object with this name.
 		public static GameObject Find(string name)
 		{
-			string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-			foreach (GameObject g in Engine.gameObjects)
-			{
-				if (g.name != parts[0] || !g.activeInHierarchy) continue;
-				if (parts.Length == 1) return g;
-				if (g.transform.mParent is not null) continue;
-				Transform t = g.transform.Find(parts[1]);
-				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-			}
-			return null;
+			return Engine.gameObjects.Find(g => g.name == name && g.activeInHierarchy);
 		}
 
-		internal void DestroyTree(bool messages)
+		/// Unloads a root object and everything below it: OnDisable where enabled, then all are destroyed.
+		internal void DestroyTree()
 		{
-			if (dying) return;
 			var all = new List<GameObject>();
 			Collect(all);
-			if (messages)
-			{
-				foreach (GameObject g in all) foreach (Component c in g.components.ToArray()) c.Deactivate();
-				foreach (GameObject g in all) foreach (Component c in g.components.ToArray()) c.DestroyComponent(true);
-			}
-			if (transform.mParent is not null) transform.mParent.children.Remove(transform);
+			foreach (GameObject g in all) foreach (Component c in g.components.ToArray()) c.Deactivate();
 			foreach (GameObject g in all)
 			{
 				foreach (Component c in g.components) { c.destroyed = true; Engine.components.Remove(c); }
@@ -106,7 +89,6 @@ namespace UnityEngine
 
 		void Collect(List<GameObject> all)
 		{
-			dying = true;
 			all.Add(this);
 			foreach (Transform ch in transform.children) ch.gameObject.Collect(all);
 		}

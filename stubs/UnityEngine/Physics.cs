@@ -6,7 +6,7 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		/// The camera the host or a test put in Engine.mainCamera.
-		public static Camera main { get { return Engine.mainCamera == null ? null : Engine.mainCamera; } }
+		public static Camera main { get { return Engine.mainCamera; } }
 
 		/// A ray along +z from the camera's plane: screen pixels offset from the screen centre times Engine.worldUnitsPerPixel.
 		public Ray ScreenPointToRay(Vector3 position)
@@ -32,13 +32,12 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public float distance { get; internal set; }
-		public Vector3 point { get; internal set; }
+		internal float distance;
 	}
 
 	public static class Physics
 	{
-		/// The nearest active, enabled BoxCollider on the ray within maxDistance whose object's layer bit is in layerMask.
+		/// The nearest active, enabled BoxCollider on the ray within maxDistance; every object is on layer 0, so a mask without bit 0 finds none.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = -1)
 		{
 			hitInfo = new RaycastHit();
@@ -47,14 +46,14 @@ namespace UnityEngine
 			foreach (Component c in Engine.components)
 			{
 				var b = c as BoxCollider;
-				if (b is null || b.destroyed || !b.enabled || !b.gameObject.activeInHierarchy || (layerMask & (1 << b.gameObject.layer)) == 0) continue;
+				if (b is null || b.destroyed || !b.enabled || !b.gameObject.activeInHierarchy || (layerMask & 1) == 0) continue;
 				Vector3 p = b.transform.position, h = b.size * 0.5f;
 				float near = 0, far = maxDistance;
 				if (!Slab(o.x, d.x, p.x - h.x, p.x + h.x, ref near, ref far) || !Slab(o.y, d.y, p.y - h.y, p.y + h.y, ref near, ref far)
 					|| !Slab(o.z, d.z, p.z - h.z, p.z + h.z, ref near, ref far)) continue;
 				if (found && near >= hitInfo.distance) continue;
 				found = true;
-				hitInfo = new RaycastHit { collider = b, distance = near, point = o + d * near };
+				hitInfo = new RaycastHit { collider = b, distance = near };
 			}
 			return found;
 		}

@@ -27,12 +27,11 @@ namespace UnityEngine
 			get { return mParent; }
 			set
 			{
-				Transform p = value == null ? null : value;
-				if (ReferenceEquals(p, mParent)) return;
+				if (ReferenceEquals(value, mParent)) return;
 				Vector3 world = position;
 				if (mParent is not null) mParent.children.Remove(this);
-				mParent = p;
-				if (p is not null) p.children.Add(this);
+				mParent = value;
+				if (value is not null) value.children.Add(this);
 				position = world;
 				gameObject.Refresh();
 			}

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class tk2dSprite : MonoBehaviour
 {
-	public Color color = Color.white;
+	public Color color = new Color(1, 1, 1, 1);
 }
 
 public class tk2dSpriteAnimationClip
