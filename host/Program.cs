@@ -11,12 +11,13 @@ public static class Program
 	{
 		Scenes.Start();
 		int title = Constants.instance.TITLE_SCREEN_INDEX;
+		UIProgressBar bar = GameObject.Find("progress bar").GetComponent<UIProgressBar>();
 		for(int frame = 0; frame < 600 && !(Application.loadedLevel == title && !ScreenManager.instance.isChangingScreens); frame++)
 		{
 			Engine.Frame(1f / 30f);
 			if(frame % 10 == 0)
 			{
-				Debug.Log("loading: " + ScreenManager.instance.transitionManager.progress.ToString("0.00"));
+				Debug.Log("loading bar: " + bar.value.ToString("0.00"));
 			}
 		}
 		Debug.Log("loaded level: " + Application.loadedLevel);

@@ -41,7 +41,10 @@ public static class Scenes
 		Make("logo", doors.transform).AddComponent<UISprite>();
 		Make("progress bar", doors.transform).AddComponent<UIProgressBar>();
 		doors.AddComponent<BoxCollider>().enabled = false;
-		doors.AddComponent<ScreenTransitionManager>().timeToWaitAfterDoorsCloseToTransition = 0.2f;
+		ScreenTransitionManager transition = doors.AddComponent<ScreenTransitionManager>();
+		transition.timeToWaitAfterDoorsCloseToTransition = 0.2f;
+		// The preloader shows the loading screen behind closed doors.
+		transition.doorsAreClosed = true;
 		doors.SetActive(true);
 
 		PopupCollection popups = Make("popups").AddComponent<PopupCollection>();

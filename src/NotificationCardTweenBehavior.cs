@@ -25,6 +25,20 @@ public class NotificationCardTweenBehavior : MonoBehaviour
 		transform.localPosition = offScreenPosition;
 	}
 
+	/// <summary>
+	/// A level load empties NotificationsManager's queue: the card showing is put away, and the
+	/// manager sleeps until the next notification wakes it afresh.
+	/// </summary>
+	void OnLevelWasLoaded(int l_level)
+	{
+		if (enabled)
+		{
+			enabled = false;
+			transform.localPosition = offScreenPosition;
+			NotificationsManager.instance.enabled = false;
+		}
+	}
+
 	void Update()
 	{
 		currentTime += Time.deltaTime;

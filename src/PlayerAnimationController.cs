@@ -20,9 +20,16 @@ public class PlayerAnimationController : MonoBehaviour
 		animator = GetComponent<tk2dSpriteAnimator>();
 	}
 
+	/// <summary>
+	/// A grab made while the tutorial runs counts toward it.
+	/// </summary>
 	public void PlayGrabAnimation()
 	{
 		animator.Play("grab");
+		if (TutorialSequenceBehavior.instance.enabled)
+		{
+			TutorialSequenceBehavior.instance.numGrabs++;
+		}
 	}
 
 	public void ResumeAllAnimations()

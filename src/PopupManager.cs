@@ -18,7 +18,6 @@ public class PopupManager : MonoBehaviour
 
 	private Enums.PopupType _currentPopup;
 	private Enums.SecondaryPopupType _currentSecondaryPopup;
-	private ShowPopupsBehavior showPopups;
 
 	public Enums.PopupType currentPopup
 	{
@@ -55,12 +54,12 @@ public class PopupManager : MonoBehaviour
 	void Awake()
 	{
 		mInstance = this;
-		showPopups = GetComponent<ShowPopupsBehavior>();
 	}
 
 	/// <summary>
 	/// The popup types list their popups in PopupCollection's order after None, so a type's value
-	/// less one is its index. One object may stand for two types; it stays shown.
+	/// less one is its index. One object may stand for two types; it stays shown. Only the popup's own
+	/// object is switched, so the children that the popup hides itself stay hidden.
 	/// </summary>
 	void ShowOnly(GameObject[] l_popups, int l_index)
 	{
@@ -69,12 +68,12 @@ public class PopupManager : MonoBehaviour
 		{
 			if(l_popups[i] != null && l_popups[i] != shown)
 			{
-				showPopups.mySetActiveRecursively(l_popups[i], false);
+				l_popups[i].SetActive(false);
 			}
 		}
 		if(shown != null)
 		{
-			showPopups.mySetActiveRecursively(shown, true);
+			shown.SetActive(true);
 		}
 	}
 }

@@ -59,6 +59,17 @@ public class SaveDataManager : MonoBehaviour
 		File.WriteAllText(filePath, text.ToString());
 	}
 
+	/// <summary>
+	/// The waiting values are written when the app loses focus, as a phone app is closed.
+	/// </summary>
+	void OnApplicationFocus(bool l_hasFocus)
+	{
+		if(!l_hasFocus)
+		{
+			Save();
+		}
+	}
+
 	public void DeleteKey(string l_key)
 	{
 		values.Remove(l_key);

@@ -3,11 +3,16 @@ using UnityEngine;
 public class ShowPopupsBehavior : MonoBehaviour
 {
 	/// <summary>
-	/// Sets the object and every object below it active or inactive.
+	/// Activating sets the object and every object below it active, so that each wakes; deactivating
+	/// switches off the object alone, which hides all below it and keeps their states for the next show.
 	/// </summary>
 	public void mySetActiveRecursively(GameObject obj, bool active)
 	{
 		obj.SetActive(active);
+		if(!active)
+		{
+			return;
+		}
 		Transform t = obj.transform;
 		for(int i = 0; i < t.childCount; i++)
 		{

@@ -26,6 +26,14 @@ public class SoftPauseScript : MonoBehaviour
 		softPaused = false;
 	}
 
+	/// <summary>
+	/// A pause (such as the one a won game ends on) lasts no longer than its screen.
+	/// </summary>
+	void OnLevelWasLoaded(int l_level)
+	{
+		softPaused = false;
+	}
+
 	private List<EventHandler> HandlersFor(Enums.UpdateType l_updateType)
 	{
 		List<EventHandler> list;

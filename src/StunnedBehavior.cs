@@ -1,20 +1,25 @@
 using UnityEngine;
 
 /// <summary>
-/// Once enabled, stops its obstacle (its RunAlongTrackBehavior) for timeToStunFor, then lets it
-/// run again and disables itself.
+/// Once enabled, stops what moves its object for timeToStunFor: an obstacle's RunAlongTrackBehavior,
+/// or the player's PlayerMovementBehavior, whose stun is queued as a PlayerStunnedEvent. Then it lets
+/// it move again and disables itself.
 /// </summary>
 public class StunnedBehavior : MonoBehaviour
 {
 	public float timeToStunFor = 2f;
 
 	private float timeLeft;
-	private RunAlongTrackBehavior run;
+	private Behaviour run;
 	private bool wasRunning;
 
 	void Awake()
 	{
 		run = GetComponent<RunAlongTrackBehavior>();
+		if (run == null)
+		{
+			run = GetComponent<PlayerMovementBehavior>();
+		}
 		enabled = false;
 	}
 
@@ -23,13 +28,21 @@ public class StunnedBehavior : MonoBehaviour
 		timeLeft = timeToStunFor;
 		wasRunning = run.enabled;
 		if (wasRunning)
+		{
 			run.enabled = false;
+		}
+		if (run is PlayerMovementBehavior)
+		{
+			EventManager.instance.QueueEvent(new PlayerStunnedEvent());
+		}
 	}
 
 	void OnDisable()
 	{
 		if (wasRunning)
+		{
 			run.enabled = true;
+		}
 		wasRunning = false;
 	}
 
@@ -37,6 +50,8 @@ public class StunnedBehavior : MonoBehaviour
 	{
 		timeLeft -= Time.deltaTime;
 		if (timeLeft <= 0f)
+		{
 			enabled = false;
+		}
 	}
 }

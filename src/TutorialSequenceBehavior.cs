@@ -121,11 +121,20 @@ public class TutorialSequenceBehavior : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Lookups only succeed on the game screen, where the named UI objects exist.
+	/// Lookups only succeed on the game screen, where the named UI objects exist. The game screen's
+	/// start: the lives markers and the lane arrows are set up, then a new player gets the tutorial
+	/// and one who has seen it the intro poros.
 	/// </summary>
 	private void OnLevelWasLoaded(int level) {
 		if (level == Constants.instance.GAME_SCREEN_INDEX) {
 			Init();
+			LivesUIManager.instance.Init();
+			ControlArrowManager.instance.enabled = true;
+			if (hasSeenTutorial) {
+				StartGame();
+			} else {
+				enabled = true;
+			}
 		}
 	}
 	/// <summary>
@@ -266,6 +275,13 @@ public class TutorialSequenceBehavior : MonoBehaviour {
 	/// </summary>
 	private void SoftUpdate(GameObject dispatcher) {
 		currentTime += Time.deltaTime;
+		// The player's moves: to the first marker's lane, then, once it is out, to the second's.
+		int lane = LaneManager.instance.NearestLane(ChampionManager.instance.playerTransform.position.y);
+		if (lane == 5) {
+			hasMoved = true;
+		} else if (lane == 2 && hasShownLeft) {
+			hasMovedBack = true;
+		}
 		if (!hasShownLeft) {
 			if (currentTime >= minimumTutorialTime && hasMoved) {
 				hasShownLeft = true;

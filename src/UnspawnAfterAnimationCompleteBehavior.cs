@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// While enabled, puts its object back in its pool (named after it) when its tk2dSpriteAnimator
-/// completes a clip.
+/// Once enabled, plays its object's clip (named after its pool) on its tk2dSpriteAnimator and puts
+/// the object back in its pool when a clip completes.
 /// </summary>
 public class UnspawnAfterAnimationCompleteBehavior : MonoBehaviour
 {
@@ -12,6 +12,7 @@ public class UnspawnAfterAnimationCompleteBehavior : MonoBehaviour
 	{
 		animator = GetComponent<tk2dSpriteAnimator>();
 		animator.AnimationCompleted += OnAnimationCompleted;
+		animator.Play(PoolName());
 	}
 
 	void OnDisable()
@@ -22,6 +23,11 @@ public class UnspawnAfterAnimationCompleteBehavior : MonoBehaviour
 	private void OnAnimationCompleted(tk2dSpriteAnimator l_animator, tk2dSpriteAnimationClip l_clip)
 	{
 		enabled = false;
-		PrefabManager.instance.ObjectPool(name.Replace("(Clone)", string.Empty)).Unspawn(gameObject);
+		PrefabManager.instance.ObjectPool(PoolName()).Unspawn(gameObject);
+	}
+
+	private string PoolName()
+	{
+		return name.Replace("(Clone)", string.Empty);
 	}
 }

@@ -89,13 +89,17 @@ public class HitTests : GameTest
 		target.AddComponent<WhimsyTransformBehavior>();
 		GameObject shot = PrefabManager.instance.ObjectPool("whimsyShot").Spawn(Vector3.zero, Quaternion.identity);
 		shot.SendMessage("OnTriggerEnter", Trigger("projectile hit box", target));
+		GameObject hit = GameObject.Find("whimsyShotHit(Clone)"), effect = GameObject.Find("whimsyShotTransformationEffect(Clone)");
+		Assert.Same(CameraManager.instance.cameraTarget, hit.GetComponent<FollowTargetScript>().target);
+		Assert.Same(target.transform, effect.GetComponent<FollowTargetScript>().target);
 		Frames(1);
 		Assert.True(target.GetComponent<WhimsyTransformBehavior>().enabled);
 		Assert.False(shot.activeSelf);
 		Assert.Contains(SoundManager.Instance.played, p => p.Key == Constants.instance.LULU_TRANSMOGULATE_SOUND);
-		Assert.Same(CameraManager.instance.cameraTarget, GameObject.Find("whimsyShotHit(Clone)").GetComponent<FollowTargetScript>().target);
-		Assert.Same(target.transform, GameObject.Find("whimsyShotTransformationEffect(Clone)").GetComponent<FollowTargetScript>().target);
 		Assert.Equal(new[] { Enums.BossType.Lulu }, hits.bosses);
+		// The effects' clips have played: both are back in their pools.
+		Assert.False(hit.activeSelf || effect.activeSelf);
+		Assert.Same(PrefabManager.instance.transform, hit.transform.parent);
 	}
 
 	[Fact]
