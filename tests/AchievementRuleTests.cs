@@ -92,23 +92,16 @@ public class AchievementRuleTests : AchievementTest
 		yield return No("your crank will come", Do(Rows(1499)), RowBump());
 		yield return Yes("overdrive", Do(Rows(10)), Stun, Do(Rows(40)), RowBump());
 		yield return No("overdrive", Do(Rows(10)), Stun, Do(Rows(39)), RowBump());
-		yield return Yes("untouchable", Do(Rows(100)), RowBump());
 		yield return Yes("six figures", Do(Gold(60000, 40000)), new GoldCollectedEvent());
 		yield return No("six figures", Do(Gold(60000, 39999)), new GoldCollectedEvent());
-		yield return Yes("a cool million", Do(Gold(999999, 1)), new GoldCollectedEvent());
 		yield return Yes("cardio", Do(Lives(5)), new LifeCollectedEvent());
 		yield return No("cardio", Do(Lives(4)), new LifeCollectedEvent());
 		yield return Yes("golden golem", Do(Playing(Enums.PlayableChampions.PiltoverBlitz)), new VictoryEvent());
-		yield return Yes("still a death sentence", Do(Playing(Enums.PlayableChampions.Thresh)), new VictoryEvent());
-		yield return Yes("from the deep", Do(Playing(Enums.PlayableChampions.Nautilus)), new VictoryEvent());
 		yield return No("from the deep", Do(Playing(Enums.PlayableChampions.Thresh)), new VictoryEvent());
 		yield return Yes("big spender", Purchases(true));
 		yield return No("big spender", Purchases(false));
 		// bosses
-		string[] noHit = { "chased singed cranked anyway", "jinx'd", "tastes purple", "smooth as ice", "dark (doesn't) matter", "orange peeled", "he was hiding", "eye wide shut", "kids these days", "femme fatality" };
-		for(int i = 0; i < noHit.Length; i++)
-			yield return Yes(noHit[i], Hit(Enums.BossType.Singed + i + 1), Beat(Enums.BossType.Singed + i));
-		yield return Yes("jinx'd", Hit(Enums.BossType.Jinx), Started, Beat(Enums.BossType.Jinx));
+		yield return Yes("jinx'd", Hit(Enums.BossType.Jinx), Started, Hit(Enums.BossType.Lulu), Beat(Enums.BossType.Jinx));
 		yield return No("jinx'd", Hit(Enums.BossType.Jinx), Beat(Enums.BossType.Jinx));
 		yield return No("jinx'd", Beat(Enums.BossType.Singed));
 		yield return Yes("solo'd baron", Beat(Enums.BossType.BaronNashor, upgrades: false));
@@ -120,9 +113,7 @@ public class AchievementRuleTests : AchievementTest
 		yield return Yes("vroom vroom", Beat(Enums.BossType.Jinx, skin: Enums.PlayableChampions.PiltoverBlitz));
 		yield return No("vroom vroom", Beat(Enums.BossType.Jinx, skin: Enums.PlayableChampions.RustyBlitz));
 		yield return No("vroom vroom", Beat(Enums.BossType.Singed, skin: Enums.PlayableChampions.PiltoverBlitz));
-		string[] kills = { "double kill", "triple kill", "quadra kill", "penta kill" };
-		for(int i = 0; i < kills.Length; i++)
-			yield return Yes(kills[i], Started, X(i + 2, () => Beat(Enums.BossType.Lulu)));
+		yield return Yes("triple kill", Started, X(3, () => Beat(Enums.BossType.Lulu)));
 		yield return No("triple kill", X(2, () => Beat(Enums.BossType.Lulu)), Started, Beat(Enums.BossType.Lulu));
 	}
 

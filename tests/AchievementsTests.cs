@@ -29,13 +29,6 @@ public abstract class AchievementTest : EngineTest
 		AchievementsManager.newAchievementThisGame = false;
 	}
 
-	protected void Restart()
-	{
-		Engine.Reset();
-		Engine.persistentDataPath = saveFolder;
-		StartManagers();
-	}
-
 	/// <summary>
 	/// The achievement in the program's own list whose raw (save key) title is l_title.
 	/// </summary>

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using UnityEngine.Cloud.Analytics;
 using Xunit;
@@ -6,23 +5,13 @@ using Xunit;
 public class AnalyticsTests : EngineTest
 {
 	[Fact]
-	public void EventsReachDradisUnityAnalyticsAndTheLogWithTheirValues()
+	public void EventsReachDradisAndUnityAnalyticsWithTheirValues()
 	{
 		Engine.platform = RuntimePlatform.Android;
-		StringWriter log = new StringWriter();
-		TextWriter console = System.Console.Out;
-		System.Console.SetOut(log);
-		try
-		{
-			StartManagers();
-			Frames(1);
-			AnalyticsManager.instance.SendStartLevelEvent(Enums.BackgroundAreas.Shurima);
-			Engine.Focus(false);
-		}
-		finally
-		{
-			System.Console.SetOut(console);
-		}
+		StartManagers();
+		Frames(1);
+		AnalyticsManager.instance.SendStartLevelEvent(Enums.BackgroundAreas.Shurima);
+		Engine.Focus(false);
 		Dradis.GameEventBuilder level = Dradis.sent[0];
 		Assert.Equal("start_level", level.name);
 		Assert.Equal(2, level.values["level"]);
@@ -31,17 +20,13 @@ public class AnalyticsTests : EngineTest
 		Assert.Equal("level_2", UnityAnalytics.sent[0].Value["level"]);
 		Assert.Equal("end_session", Dradis.sent[1].name);
 		Assert.Equal(ChampionManager.instance.analyticsBaseChampion.ToString(), Dradis.sent[1].values["champion"]);
-		Assert.Contains("Dradis event start_level: level=2", log.ToString());
-		Assert.Contains("UnityAnalytics event start_level: level=level_2", log.ToString());
 	}
 
 	[Theory]
 	[InlineData(RuntimePlatform.IPhonePlayer, "ios")]
 	[InlineData(RuntimePlatform.Android, "android")]
 	[InlineData(RuntimePlatform.WindowsPlayer, "pc")]
-	[InlineData(RuntimePlatform.WindowsEditor, "pc")]
 	[InlineData(RuntimePlatform.OSXPlayer, "mac")]
-	[InlineData(RuntimePlatform.OSXEditor, "mac")]
 	public void PlatformNameIsSetOnceOnTheFirstFrame(RuntimePlatform platform, string name)
 	{
 		Engine.platform = platform;

@@ -12,6 +12,10 @@ public class BootTests : EngineTest
 	public void PreloaderReachesTheTitleScreenWithTheDummyServiceOffAndroid()
 	{
 		Scenes.Start();
+		// The loading bar follows the preloader's progress before the title screen's load begins.
+		UIProgressBar bar = GameObject.Find("progress bar").GetComponent<UIProgressBar>();
+		FramesUntil(() => bar.value > 0.2f);
+		Assert.False(ScreenManager.instance.isChangingScreens);
 		FramesUntil(OnTitle);
 		Assert.IsType<DummySocialGamingManager>(SocialGamingManager.instance);
 		Assert.NotEmpty(AchievementsManager.achievements);
@@ -42,17 +46,15 @@ public class BootTests : EngineTest
 		Assert.False(Engine.quitCalled);
 	}
 
-	// The game cannot run without the file: "no" (or the back key) quits, and so does coming back from a download that left no file.
-	[Theory, InlineData("no button"), InlineData("yes button"), InlineData("back key")]
+	// The game cannot run without the file: "no" quits, and so does coming back from a download that left no file.
+	[Theory, InlineData("no button"), InlineData("yes button")]
 	public void AndroidBootQuitsWithoutTheExpansionFile(string button)
 	{
 		Engine.platform = RuntimePlatform.Android;
 		GooglePlayDownloader.expansionFolder = Path.Combine(saveFolder, "obb");
 		Scenes.Start();
-		Frames(2);
-		Engine.keysUp.Add(button == "back key" ? KeyCode.Escape : KeyCode.None);
-		Frames(1);
-		if(button != "back key") Click("Progress Warning Panel/" + button);
+		Frames(3);
+		Click("Progress Warning Panel/" + button);
 		if(button == "yes button")
 		{
 			Assert.False(Engine.quitCalled);

@@ -161,5 +161,12 @@ public class ComicTests : EngineTest
 		continueButton.SendMessage("OnClick");
 		Assert.Equal(Enums.PopupType.OutroComic, PopupManager.instance.currentPopup);
 		FramesUntil(() => PopupManager.instance.currentPopup == Enums.PopupType.GameOver);
+		// The next screen's soft updates run again: the score label follows the score.
+		Application.LoadLevel(Constants.instance.TITLE_SCREEN_INDEX);
+		UILabel score = Scenes.Make("score").AddComponent<UILabel>();
+		score.gameObject.AddComponent<ScoreTextManager>().maxValue = 100;
+		PoroManager.instance.numPorosCaught = 5;
+		Frames(1);
+		Assert.Equal("5", score.text);
 	}
 }

@@ -52,31 +52,33 @@ public abstract class GameTest : EngineTest
 		arrows.fadeInTime = arrows.fadeOutTime = 0.5f;
 		return arrows;
 	}
-}
 
-public class ControlsTests : GameTest
-{
 	/// <summary>
-	/// A box over the whole screen, named as the scripts compare it.
+	/// A box of the screen's height, by default over the whole screen, named as the scripts compare it.
 	/// </summary>
-	static GameObject Area(string name)
+	protected static GameObject Area(string name, float x = 0f, float width = 20f)
 	{
 		GameObject area = Scenes.Make(name);
-		area.AddComponent<BoxCollider>().size = new Vector3(20, 20, 1);
+		area.transform.position = new Vector3(x, 0, 0);
+		area.AddComponent<BoxCollider>().size = new Vector3(width, 20, 1);
 		return area;
 	}
 
 	/// <summary>
-	/// Holds the mouse at screen height y for a frame, then releases it for a frame.
+	/// Holds the mouse at screen point (x, y) for a frame, then releases it for a frame.
 	/// </summary>
-	static void Press(float y)
+	protected static void Press(float y, float x = 100f)
 	{
-		Engine.mousePosition = new Vector3(100, y, 0);
+		Engine.mousePosition = new Vector3(x, y, 0);
 		Engine.mouseButtons[0] = true;
 		Frames(1);
 		Engine.mouseButtons[0] = false;
 		Frames(1);
 	}
+}
+
+public class ControlsTests : GameTest
+{
 
 	[Fact]
 	public void ArrowsFadeInAfterTheIdleTimeAndOutAfterTheInputCountdown()

@@ -30,6 +30,16 @@ public abstract class EngineTest : IDisposable
 		}
 	}
 
+	/// <summary>
+	/// The game started again on the same save folder, as after the app was closed.
+	/// </summary>
+	protected void Restart()
+	{
+		Engine.Reset();
+		Engine.persistentDataPath = saveFolder;
+		StartManagers();
+	}
+
 	protected static void Frames(int count, float deltaTime = 1f / 30f)
 	{
 		for(int i = 0; i < count; i++)

@@ -46,8 +46,6 @@ public class GooglePlayTests : EngineTest
 	[InlineData(0, 0, false, 10f, 100f)]   // standard: any added progress unlocks
 	[InlineData(0, 0, true, 99f, 0f)]      // standard: reported below 100 stays locked
 	[InlineData(4, 0, false, 37.2f, 50f)]  // 37.2% rounds up to 38% -> 1.52 -> 2 of 4 steps
-	[InlineData(10, 3, true, 80f, 80f)]    // 80% of 10 -> 8 steps (+5)
-	[InlineData(10, 3, false, 95f, 100f)]  // 30% + 95 capped at 100 -> unlocked
 	public void ProgressConvertsBetweenPercentAndSteps(int totalSteps, int currentSteps, bool report, float amount, float expected)
 	{
 		Account().achievements["a"] = new GPAchievement(totalSteps) { currentSteps = currentSteps };

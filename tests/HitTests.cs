@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -27,7 +28,7 @@ public class HitTests : GameTest
 	}
 
 	[Fact]
-	public void SnapTrapStunsTheObstacleAndClosesOnce()
+	public void SnapTrapStunsTheObstacleOrThePlayerAndClosesOnce()
 	{
 		GameObject obstacle = Scenes.Make("minion");
 		RunAlongTrackBehavior run = obstacle.AddComponent<RunAlongTrackBehavior>();
@@ -43,6 +44,25 @@ public class HitTests : GameTest
 		Assert.False(run.enabled);
 		Assert.Equal("snap_trap_closed", closed.name);
 		Assert.Same(closed, animator.CurrentClip);
+
+		// The player's box: for the stun its presses don't move it, and a running no-stun count starts again.
+		player.AddComponent<StunnedBehavior>().timeToStunFor = 1f;
+		Area("move area").AddComponent<MoveOnPress>();
+		BPRAchievement relentless = AchievementsManager.achievements.OfType<CatchPorosOneGameNoStunAchievement>().Single();
+		for(int i = 0; i < 149; i++)
+		{
+			EventManager.instance.QueueEvent(new PoroCaughtEvent(false));
+		}
+		Frames(1);
+		trap.SendMessage("OnTriggerEnter", Trigger("ground obstacle hit box", player));
+		Press(470);
+		Assert.Equal(0f, player.transform.position.y);
+		Frames(30);
+		Press(470);
+		Assert.Equal(1f, player.transform.position.y);
+		EventManager.instance.QueueEvent(new PoroCaughtEvent(false));
+		Frames(1);
+		Assert.False(relentless.completed);
 	}
 
 	[Fact]

@@ -41,6 +41,13 @@ public class HudTests : EngineTest
 		Assert.Equal("Champion unlocked!", text.text);
 		Assert.Equal(new[] { c.ACHIEVEMENT_COMPLETE_SOUND, c.CHAMPION_UNLOCK_SOUND }, SoundManager.Instance.played.Select(p => p.Key));
 		FramesUntil(() => !NotificationsManager.instance.enabled, 92);
+		// A screen change while a card shows drops it; the next notification shows.
+		NotificationsManager.instance.AddNewNotification("IconSniper", "Sniper", Enums.NotificationType.Achievement);
+		Frames(30);
+		Application.LoadLevel(c.TITLE_SCREEN_INDEX);
+		Frames(90);
+		NotificationsManager.instance.AddNewNotification("IconUrf", "Urf", Enums.NotificationType.Champion);
+		FramesUntil(() => title.text == "Urf", 2);
 	}
 
 	[Fact]
@@ -82,23 +89,39 @@ public class HudTests : EngineTest
 		return marker;
 	}
 
-	static string Shown(LivesUIManager ui)
+	/// <summary>
+	/// Each marker: F full, O empty, - no slot.
+	/// </summary>
+	internal static string Shown(LivesUIManager ui)
 	{
 		return string.Concat(ui.markers.Select(m => !m.activeSelf ? '-' : m.transform.Find("fill").gameObject.activeSelf && !m.transform.Find("outline").gameObject.activeSelf ? 'F' : 'O'));
+	}
+
+	/// <summary>
+	/// The lives unit with five markers, beside its guardian angel unit (burst, glitter and heart particles) under "hud".
+	/// </summary>
+	internal static LivesUIManager LivesUnit()
+	{
+		Transform hud = Scenes.Make("hud").transform, angel = Scenes.Make("guardian angel unit", hud).transform;
+		GameObject burst = Scenes.Make("burst", angel);
+		burst.AddComponent<MeshRenderer>();
+		burst.AddComponent<tk2dSpriteAnimator>();
+		Scenes.Make("glitter particles", angel).AddComponent<ParticleSystem>();
+		Scenes.Make("heart particles", angel).AddComponent<ParticleSystem>();
+		GameObject livesUnit = Scenes.Make("lives", hud, false);
+		LivesUIManager ui = livesUnit.AddComponent<LivesUIManager>();
+		ui.markers = Enumerable.Range(0, 5).Select(i => Marker(livesUnit.transform)).ToArray();
+		livesUnit.SetActive(true);
+		return ui;
 	}
 
 	[Fact]
 	public void LivesMarkersEmptyRefillAndGrowOneEventPerLifeAndTheBurstPlays()
 	{
-		Transform hud = Scenes.Make("hud").transform, angel = Scenes.Make("guardian angel unit", hud).transform;
-		GameObject burst = Scenes.Make("burst", angel);
-		MeshRenderer burstMesh = burst.AddComponent<MeshRenderer>();
-		burst.AddComponent<tk2dSpriteAnimator>();
-		ParticleSystem glitter = Scenes.Make("glitter particles", angel).AddComponent<ParticleSystem>(), hearts = Scenes.Make("heart particles", angel).AddComponent<ParticleSystem>();
-		GameObject livesUnit = Scenes.Make("lives", hud, false);
-		LivesUIManager ui = livesUnit.AddComponent<LivesUIManager>();
-		ui.markers = Enumerable.Range(0, 5).Select(i => Marker(livesUnit.transform)).ToArray();
-		livesUnit.SetActive(true);
+		LivesUIManager ui = LivesUnit();
+		Transform angel = GameObject.Find("guardian angel unit").transform;
+		MeshRenderer burstMesh = angel.Find("burst").GetComponent<MeshRenderer>();
+		ParticleSystem glitter = angel.Find("glitter particles").GetComponent<ParticleSystem>(), hearts = angel.Find("heart particles").GetComponent<ParticleSystem>();
 		Counter counter = new Counter();
 		EventManager.instance.AddListener(counter, "LifeCollectedEvent", counter.HandleEvent);
 

@@ -8,10 +8,15 @@ public class LeaderboardTests : EngineTest
 	UIScrollBar bar;
 	Transform grid;
 
-	/// <summary>The window's objects as the scripts look them up; the friends grid waits in its inactive panel.</summary>
+	/// <summary>
+	/// The window's objects as the scripts look them up, hidden in the scene's popups; the friends grid waits
+	/// in its inactive panel, the loading symbol, failure label and add-friends prompt are hidden. Then it is
+	/// opened as the game opens it.
+	/// </summary>
 	void BuildWindow()
 	{
 		window = Scenes.Make("leaderboard window", null, false);
+		Scenes.Make("popups").AddComponent<PopupCollection>().leaderboardsScreenPopup = window;
 		Transform buttons = Scenes.Make("type buttons", window.transform).transform;
 		globalButton = Scenes.Make("global button", buttons).AddComponent<UIImageButton>();
 		friendsButton = Scenes.Make("friends button", buttons).AddComponent<UIImageButton>();
@@ -21,7 +26,7 @@ public class LeaderboardTests : EngineTest
 		bar = Scenes.Make("scroll bar", Scenes.Make("scroll bar area", window.transform).transform).AddComponent<UIScrollBar>();
 		foreach(string name in new[] { "loading symbol", "failure label", "add friends" })
 		{
-			Scenes.Make(name, window.transform);
+			Scenes.Make(name, window.transform, false);
 		}
 		Scenes.Make("text", window.transform.Find("add friends")).AddComponent<UILabel>();
 
@@ -34,7 +39,12 @@ public class LeaderboardTests : EngineTest
 		grid.gameObject.AddComponent<PopulateLeaderboardWindowGridBehavior>().leaderboardCellPrefab = cell;
 
 		window.AddComponent<LeaderboardScreenWindowManager>();
-		window.SetActive(true);
+		PopupManager.instance.currentSecondaryPopup = Enums.SecondaryPopupType.LeaderboardsScreen;
+	}
+
+	bool Showing(string name)
+	{
+		return window.transform.Find(name).gameObject.activeSelf;
 	}
 
 	string Cell(int i, string label)
@@ -55,16 +65,20 @@ public class LeaderboardTests : EngineTest
 		GooglePlayTests.StartGame();
 		BuildWindow();
 		Assert.True(globalPanel.activeSelf && !friendsPanel.activeSelf && !globalButton.isEnabled && friendsButton.isEnabled);
+		Assert.False(Showing("loading symbol") || Showing("failure label") || Showing("add friends"));
 
 		bar.value = 0.5f;
+		bool loadingAtAnswer = false;
+		SocialGamingManager.instance.OnFriendScoresFinished += ok => loadingAtAnswer = Showing("loading symbol");
 		window.SendMessage("ClickFriends");
+		Assert.True(loadingAtAnswer);
 		Assert.True(!globalPanel.activeSelf && friendsPanel.activeSelf && globalButton.isEnabled && !friendsButton.isEnabled);
 		Assert.Equal(0f, bar.value);
 		Assert.Equal(new[] { "ME", "ANN", "BOB" }, new[] { Cell(1, "name"), Cell(2, "name"), Cell(3, "name") });
 		Assert.Equal(new[] { "2", "1", "3" }, new[] { Cell(1, "rank"), Cell(2, "rank"), Cell(3, "rank") });
 		Assert.Equal(new[] { "50", "90", "30" }, new[] { Cell(1, "score"), Cell(2, "score"), Cell(3, "score") });
 		Assert.Null(grid.Find("leaderboard cell 4"));
-		Assert.False(window.transform.Find("loading symbol").gameObject.activeSelf);
+		Assert.False(Showing("loading symbol"));
 
 		window.SendMessage("ClickGlobal");
 		Assert.True(globalPanel.activeSelf && !friendsPanel.activeSelf);
@@ -80,7 +94,7 @@ public class LeaderboardTests : EngineTest
 		GooglePlayTests.StartGame();
 		BuildWindow();
 		window.SendMessage("ClickFriends");
-		Assert.True(window.transform.Find(shown).gameObject.activeSelf);
-		Assert.False(window.transform.Find("loading symbol").gameObject.activeSelf);
+		Assert.True(Showing(shown));
+		Assert.False(Showing("loading symbol"));
 	}
 }

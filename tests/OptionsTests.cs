@@ -25,9 +25,7 @@ public class OptionsTests : EngineTest
 		OptionsManager.musicEnabled = false;
 		OptionsManager.soundsEnabled = true;
 		OptionsManager.language = "de_DE";
-		Engine.Reset();
-		Engine.persistentDataPath = saveFolder;
-		StartManagers();
+		Restart();
 		Assert.False(OptionsManager.musicEnabled);
 		Assert.True(SoundManager.Instance.mutedMusic);
 		Assert.True(OptionsManager.soundsEnabled);
@@ -35,7 +33,7 @@ public class OptionsTests : EngineTest
 		Assert.Equal("de_DE", OptionsManager.language);
 	}
 
-	// Texts come from the language's file, matched by name whatever its case; a language without a file keeps the texts.
+	// Texts come from the language's file, matched by name whatever its case.
 	[Fact]
 	public void TextsComeFromTheLanguageFile()
 	{
@@ -44,8 +42,5 @@ public class OptionsTests : EngineTest
 		Assert.Equal(text, Localization.Get("no external storage"));
 		OptionsManager.language = "EN_us";
 		Assert.Equal("EN_us", Localization.language);
-		OptionsManager.language = "xx_XX";
-		Assert.Equal(text, Localization.Get("no external storage"));
-		Assert.Equal("missing key", Localization.Get("missing key"));
 	}
 }

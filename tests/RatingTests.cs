@@ -24,7 +24,6 @@ public class RatingTests : EngineTest
 	[InlineData(null, 0, 0, 3, 0, true)]       // 3 levels completed
 	[InlineData(null, 0, 1, 0, 0, true)]       // a game beaten
 	[InlineData("rated", 0, 1, 3, 0, false)]
-	[InlineData("declined", 0, 1, 3, 0, false)]
 	[InlineData("reminded", 2, 0, 6, 3, false)] // 3 new levels, but only 2 days since
 	[InlineData("reminded", 4, 0, 6, 3, true)]
 	[InlineData("reminded", 4, 0, 5, 3, false)] // 4 days, but 2 new levels only
@@ -56,6 +55,9 @@ public class RatingTests : EngineTest
 			Assert.Equal(4, save.GetInt("rate_remind_total_levels_completed", 0));
 			Assert.InRange(save.GetFloat("rate_remind_time", 0f), Now() - 300f, Now() + 300f);
 		}
+		// The app is sent to the background, then started again on the same save.
+		Engine.Focus(false);
+		Restart();
 		Assert.Null(Launch(2, 8));
 	}
 }

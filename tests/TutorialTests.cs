@@ -1,89 +1,132 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class TutorialTests : GameTest
 {
-	/// <summary>
-	/// The tutorial's panels under "Touch Control Panel" (a fast TweenAlpha on each node, a UILabel on each
-	/// "text"), the "ready go" label and one intro poro; then the tutorial is enabled as the game does.
-	/// </summary>
-	TutorialSequenceBehavior Tutorial(float minimumTime)
-	{
-		Arrows(0f);
-		Transform root = Scenes.Make("Touch Control Panel").transform;
-		string left = "control scheme pressing hemispheres: left panel/";
-		foreach(string path in new[] { left + "tutorial label/text", left + "thumb 1", left + "thumb 2", left + "tutorial label 2/text",
-			"middle tutorial panel/tutorial label/text", "right panel/right hemisphere", "right panel/thumb", "right panel/ripple",
-			"right panel/tutorial label/text", "end tutorial panel/tutorial label" })
-		{
-			Transform node = root;
-			foreach(string name in path.Split('/'))
-			{
-				Transform child = node.Find(name);
-				if(child == null)
-				{
-					GameObject made = Scenes.Make(name, node);
-					if(name == "text")
-						made.AddComponent<UILabel>();
-					else
-					{
-						TweenAlpha tween = made.AddComponent<TweenAlpha>();
-						tween.enabled = false;
-						tween.duration = 0.1f;
-					}
-					if(name.StartsWith("thumb "))
-						made.AddComponent<TutorialLeftThumbBehavior>();
-					if(name == "thumb")
-						made.AddComponent<TutorialRightThumbBehavior>();
-					child = made.transform;
-				}
-				node = child;
-			}
-		}
-		GameObject ready = Scenes.Make("ready go label");
-		ready.AddComponent<UILabel>();
-		ready.AddComponent<TweenScale>().enabled = false;
-		ready.AddComponent<TweenAlpha>().enabled = false;
-		ready.AddComponent<BlinkBehavior>();
-		GameObject poro = Scenes.Make("poro");
-		poro.AddComponent<RunAlongTrackBehavior>().enabled = false;
-		Scenes.Make("intro").AddComponent<IntroSequencePoroBehavior>().poros = new[] { poro };
+	GameObject[] poros;
+	LivesUIManager lives;
 
+	/// <summary>
+	/// Loads the game screen with the tutorial's panels under "Touch Control Panel" (a fast TweenAlpha on each
+	/// node, a UILabel on each "text"), the "ready go" label, four intro poros, the lives, the lane arrows, the
+	/// lane press area on the left and the grab button on the right; the player, lanes and camera stay.
+	/// </summary>
+	TutorialSequenceBehavior LoadGameScreen(bool seenTutorial)
+	{
+		Engine.RegisterLevel(Constants.instance.GAME_SCREEN_INDEX, () =>
+		{
+			Arrows(0f);
+			Transform root = Scenes.Make("Touch Control Panel").transform;
+			string left = "control scheme pressing hemispheres: left panel/";
+			foreach(string path in new[] { left + "tutorial label/text", left + "thumb 1", left + "thumb 2", left + "tutorial label 2/text",
+				"middle tutorial panel/tutorial label/text", "right panel/right hemisphere", "right panel/thumb", "right panel/ripple",
+				"right panel/tutorial label/text", "end tutorial panel/tutorial label" })
+			{
+				Transform node = root;
+				foreach(string name in path.Split('/'))
+				{
+					Transform child = node.Find(name);
+					if(child == null)
+					{
+						GameObject made = Scenes.Make(name, node);
+						if(name == "text")
+							made.AddComponent<UILabel>();
+						else
+						{
+							TweenAlpha tween = made.AddComponent<TweenAlpha>();
+							tween.enabled = false;
+							tween.duration = 0.1f;
+						}
+						if(name.StartsWith("thumb "))
+							made.AddComponent<TutorialLeftThumbBehavior>();
+						if(name == "thumb")
+							made.AddComponent<TutorialRightThumbBehavior>();
+						child = made.transform;
+					}
+					node = child;
+				}
+			}
+			GameObject ready = Scenes.Make("ready go label");
+			ready.AddComponent<UILabel>();
+			ready.AddComponent<TweenScale>().enabled = false;
+			ready.AddComponent<TweenAlpha>().enabled = false;
+			ready.AddComponent<BlinkBehavior>();
+			poros = Enumerable.Range(0, 4).Select(i => Scenes.Make("poro " + i)).ToArray();
+			foreach(GameObject poro in poros)
+			{
+				poro.AddComponent<RunAlongTrackBehavior>().enabled = false;
+			}
+			Scenes.Make("intro").AddComponent<IntroSequencePoroBehavior>().poros = poros;
+			lives = HudTests.LivesUnit();
+			PressingHemisphereClickScript press = Scenes.Make("press", Area("hemisphere", -3f, 4f).transform).AddComponent<PressingHemisphereClickScript>();
+			press.layerMask = -1;
+			press.determineIsUpFromPosition = true;
+			Scenes.Make("button", Area("grab area", 3f, 4f).transform).AddComponent<GrabHemisphereClickScript>().layerMask = -1;
+		});
+		foreach(string kept in new[] { "UI Root", "game", "player" })
+		{
+			Object.DontDestroyOnLoad(GameObject.Find(kept));
+		}
 		TutorialSequenceBehavior tutorial = TutorialSequenceBehavior.instance;
-		tutorial.minimumTutorialTime = minimumTime;
+		tutorial.hasSeenTutorial = seenTutorial;
+		tutorial.minimumTutorialTime = 0.5f;
 		tutorial.timeToDisplayEnd = tutorial.timeToDisplayReady = tutorial.timeToDisplayGo = tutorial.timeAfterTutorialToStart = 0.1f;
-		tutorial.enabled = true;
+		Application.LoadLevel(Constants.instance.GAME_SCREEN_INDEX);
 		return tutorial;
 	}
 
-	[Fact]
-	public void TutorialRunsFromTheMoveStageToGoAndStartsTheGame()
+	bool PorosRun(int count)
 	{
-		TutorialSequenceBehavior tutorial = Tutorial(0.1f);
+		return poros.Count(p => p.GetComponent<RunAlongTrackBehavior>().enabled) == count;
+	}
+
+	[Fact]
+	public void NewPlayerPassesEachStageByPlayingAndTheGameStarts()
+	{
+		TutorialSequenceBehavior tutorial = LoadGameScreen(false);
+		Assert.True(tutorial.enabled);
 		Assert.False(ControlsManager.canGrab);
-		tutorial.hasMoved = true;
+		Assert.Equal(2f, GameObject.Find("tutorialMarker(Clone)").transform.position.y);
+		Press(470);
+		Press(470);
+		// On the first marker's lane, the stage still shows for its minimum time.
+		Assert.Equal(2f, player.transform.position.y);
+		Assert.False(tutorial.hasShownLeft);
 		FramesUntil(() => tutorial.hasShownLeft);
-		tutorial.hasMovedBack = true;
+		// The next stage waits for the move back.
+		Frames(30);
+		Assert.False(tutorial.hasShownLeft2);
+		for(int i = 0; i < 3; i++)
+		{
+			Press(170);
+		}
 		FramesUntil(() => tutorial.hasShownLeft2);
-		// The bump stage's fade-in sets the intro poros running.
-		FramesUntil(() => GameObject.Find("poro").GetComponent<RunAlongTrackBehavior>().enabled);
-		tutorial.numBumps = 2;
+		// The bump stage's fade-in sets the intro poros running; two meet the player.
+		FramesUntil(() => PorosRun(4));
+		Collider bumpBox = Scenes.Make("bump hit box", player.transform).AddComponent<BoxCollider>();
+		poros[0].SendMessage("OnTriggerEnter", bumpBox);
+		poros[1].SendMessage("OnTriggerEnter", bumpBox);
 		FramesUntil(() => tutorial.hasShownMiddle);
 		Assert.True(ControlsManager.canGrab);
-		tutorial.numGrabs = 2;
+		Press(320, 800);
+		Press(320, 800);
 		FramesUntil(() => IntroSequencePoroBehavior.instance.enabled);
 		Assert.Equal("Go!", GameObject.Find("ready go label").GetComponent<UILabel>().text);
 		Assert.True(SaveDataManager.instance.GetBool(Constants.instance.HAS_SEEN_TUTORIAL_KEY, false));
+		// A grab after the tutorial counts for nothing.
+		Press(320, 800);
+		Assert.Equal(2, tutorial.numGrabs);
 	}
 
-	[Theory]
-	[InlineData(false, 0.1f)]  // no move
-	[InlineData(true, 5f)]     // moved, but the stage shows for its minimum time first
-	public void MoveStageWaitsForTheMoveAndItsMinimumTime(bool moved, float minimumTime)
+	[Fact]
+	public void PlayerWhoSawTheTutorialGetsTheIntroPorosTheLivesAndTheArrows()
 	{
-		TutorialSequenceBehavior tutorial = Tutorial(minimumTime);
-		tutorial.hasMoved = moved;
-		Frames(60);
-		Assert.False(tutorial.hasShownLeft);
+		TutorialSequenceBehavior tutorial = LoadGameScreen(true);
+		Assert.False(tutorial.enabled);
+		Assert.True(PorosRun(4));
+		Assert.Equal("FFF--", HudTests.Shown(lives));
+		Frames(30);
+		Assert.Equal(1f, upperArrow.alpha);
 	}
 }
