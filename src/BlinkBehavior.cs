@@ -32,8 +32,12 @@ public class BlinkBehavior : MonoBehaviour
 	{
 		currentTime += Time.deltaTime;
 		if (currentTime >= timeToBlink)
+		{
 			enabled = false;
+		}
 		else
+		{
 			widget.enabled = (int)(currentTime / blinkInterval) % 2 == 0;
+		}
 	}
 }

@@ -24,7 +24,9 @@ public class CameraManager : MonoBehaviour
 			{
 				GameObject root = GameObject.Find("UI Root");
 				if (root != null)
+				{
 					mUiCamera = root.transform.Find("Camera").GetComponent<Camera>();
+				}
 			}
 			return mUiCamera;
 		}
@@ -50,7 +52,9 @@ public class CameraManager : MonoBehaviour
 	void Update()
 	{
 		if (shakeTimeLeft <= 0f)
+		{
 			return;
+		}
 		shakeTimeLeft -= Time.deltaTime;
 		sign = -sign;
 		float s = shakeTimeLeft > 0f ? sign : 0f;
@@ -61,7 +65,9 @@ public class CameraManager : MonoBehaviour
 	private void Offset(Camera l_camera, ref Vector3 l_offset, Vector3 l_newOffset)
 	{
 		if (l_camera != null)
+		{
 			l_camera.transform.position = l_camera.transform.position - l_offset + l_newOffset;
+		}
 		l_offset = l_newOffset;
 	}
 }

@@ -12,7 +12,9 @@ public class Constants
 		get
 		{
 			if(mInstance == null)
+			{
 				mInstance = new Constants();
+			}
 			return mInstance;
 		}
 	}

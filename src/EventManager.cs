@@ -31,7 +31,9 @@ public class EventManager : MonoBehaviour
 		for(int i = 0; i < l_entries.Count; i++)
 		{
 			if(l_entries[i].listener == l_listener && l_entries[i].handler == l_handler)
+			{
 				return i;
+			}
 		}
 		return -1;
 	}
@@ -48,7 +50,9 @@ public class EventManager : MonoBehaviour
 			listeners.Add(l_eventName, entries);
 		}
 		if(IndexOf(entries, l_listener, l_handler) < 0)
+		{
 			entries.Add(new Entry { listener = l_listener, handler = l_handler });
+		}
 	}
 
 	public void DetachListener(IEventListener l_listener, string l_eventName, EventDelegate l_handler)
@@ -58,7 +62,9 @@ public class EventManager : MonoBehaviour
 		{
 			int index = IndexOf(entries, l_listener, l_handler);
 			if(index >= 0)
+			{
 				entries.RemoveAt(index);
+			}
 		}
 	}
 
@@ -73,18 +79,24 @@ public class EventManager : MonoBehaviour
 	void Update()
 	{
 		if(queue.Count == 0)
+		{
 			return;
+		}
 		List<IEvent> events = queue;
 		queue = new List<IEvent>();
 		foreach(IEvent evt in events)
 		{
 			List<Entry> entries;
 			if(!listeners.TryGetValue(evt.GetType().Name, out entries))
+			{
 				continue;
+			}
 			foreach(Entry entry in entries.ToArray())
 			{
 				if(entries.Contains(entry))
+				{
 					entry.handler(evt);
+				}
 			}
 		}
 	}

@@ -42,7 +42,9 @@ public class FadeInOrOutSpriteBehavior : MonoBehaviour
 			// Disabled before OnFinished, so a listener may start the next fade.
 			enabled = false;
 			if (OnFinished != null)
+			{
 				OnFinished(gameObject);
+			}
 		}
 	}
 
@@ -55,8 +57,12 @@ public class FadeInOrOutSpriteBehavior : MonoBehaviour
 	{
 		float a = playInReverse ? Mathf.Lerp(endAlpha, startAlpha, l_t) : Mathf.Lerp(startAlpha, endAlpha, l_t);
 		if (widget != null)
+		{
 			widget.alpha = a;
+		}
 		if (sprite != null)
+		{
 			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, a);
+		}
 	}
 }

@@ -15,13 +15,17 @@ public class FollowTargetScript : MonoBehaviour
 		{
 			mTarget = value;
 			if (value != null)
+			{
 				offset = transform.position - value.position;
+			}
 		}
 	}
 
 	void Update()
 	{
 		if (mTarget != null)
+		{
 			transform.position = mTarget.position + offset;
+		}
 	}
 }

@@ -32,6 +32,8 @@ public class FullSlowPlayerBehavior : MonoBehaviour
 	{
 		timeLeft -= Time.deltaTime;
 		if (timeLeft <= 0f)
+		{
 			enabled = false;
+		}
 	}
 }

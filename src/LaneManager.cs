@@ -32,7 +32,9 @@ public class LaneManager : MonoBehaviour
 		for (int i = lowestLane + 1; i <= highestLane; i++)
 		{
 			if (Mathf.Abs(LaneY(i) - l_y) < Mathf.Abs(LaneY(nearest) - l_y))
+			{
 				nearest = i;
+			}
 		}
 		return nearest;
 	}

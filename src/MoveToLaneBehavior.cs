@@ -22,7 +22,9 @@ public class MoveToLaneBehavior : MonoBehaviour
 		{
 			enabled = false;
 			if (OnReachedLane != null)
+			{
 				OnReachedLane(gameObject);
+			}
 		}
 	}
 

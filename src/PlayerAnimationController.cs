@@ -35,7 +35,9 @@ public class PlayerAnimationController : MonoBehaviour
 	public void ResumeAllAnimations()
 	{
 		if (!noMoreRunning)
+		{
 			animator.Play("run");
+		}
 	}
 
 	/// <summary>

@@ -28,7 +28,9 @@ public class PlayerMovementBehavior : MonoBehaviour
 	{
 		LaneManager lanes = LaneManager.instance;
 		if (!enabled || movedThisFrame)
+		{
 			return;
+		}
 		Vector3 p = transform.position;
 		int lane = Mathf.Max(lanes.lowestLane, Mathf.Min(lanes.highestLane, lanes.NearestLane(p.y) + l_lanes));
 		if (lanes.LaneY(lane) != p.y)

@@ -28,7 +28,9 @@ public class PunchEffectBackgroundFlashBehavior : MonoBehaviour
 		currentTime += Time.deltaTime;
 		SetAlpha(timeToFlash > 0f ? 1f - Mathf.Clamp01(currentTime / timeToFlash) : 0f);
 		if (currentTime >= timeToFlash)
+		{
 			enabled = false;
+		}
 	}
 
 	private void SetAlpha(float l_alpha)

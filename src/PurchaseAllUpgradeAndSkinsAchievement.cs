@@ -35,9 +35,19 @@ public class PurchaseAllUpgradeAndSkinsAchievement : BPRAchievement
 		{
 			List<string> items = new List<string>();
 			foreach(Enums.PlayableChampions c in Enum.GetValues(typeof(Enums.PlayableChampions)))
-				if(c != Enums.PlayableChampions.Blitz) items.Add("Champion"+c);
+			{
+				if(c != Enums.PlayableChampions.Blitz)
+				{
+					items.Add("Champion"+c);
+				}
+			}
 			foreach(Enums.UpgradeNames u in Enum.GetValues(typeof(Enums.UpgradeNames)))
-				if(u != Enums.UpgradeNames.None) items.Add("Upgrade"+u);
+			{
+				if(u != Enums.UpgradeNames.None)
+				{
+					items.Add("Upgrade"+u);
+				}
+			}
 			return items;
 		}
 	}
@@ -56,8 +66,14 @@ public class PurchaseAllUpgradeAndSkinsAchievement : BPRAchievement
 		ItemPurchasedEvent purchase = e as ItemPurchasedEvent;
 		if(!completed)
 		{
-			if(purchase.champion != Enums.PlayableChampions.Blitz) bought.Add("Champion"+purchase.champion);
-			if(purchase.upgrade != Enums.UpgradeNames.None) bought.Add("Upgrade"+purchase.upgrade);
+			if(purchase.champion != Enums.PlayableChampions.Blitz)
+			{
+				bought.Add("Champion"+purchase.champion);
+			}
+			if(purchase.upgrade != Enums.UpgradeNames.None)
+			{
+				bought.Add("Upgrade"+purchase.upgrade);
+			}
 			
 			if(bought.IsSupersetOf(allItems))
 			{
@@ -105,20 +121,29 @@ public class PurchaseAllUpgradeAndSkinsAchievement : BPRAchievement
 	{
 		base.loadAchievement();
 		foreach(string item in allItems)
-			if(SaveDataManager.instance.GetBool("Achievement"+_title+"Bought"+item, false)) bought.Add(item);
+		{
+			if(SaveDataManager.instance.GetBool("Achievement"+_title+"Bought"+item, false))
+			{
+				bought.Add(item);
+			}
+		}
 	}
 	
 	override public void saveSelf()
 	{
 		base.saveSelf();
 		foreach(string item in allItems)
+		{
 			SaveDataManager.instance.SetBool("Achievement"+_title+"Bought"+item, bought.Contains(item), false );
+		}
 	}
 	
 	override public void deleteSelf()
 	{
 		base.deleteSelf();
 		foreach(string item in allItems)
+		{
 			SaveDataManager.instance.DeleteKey("Achievement"+_title+"Bought"+item);
+		}
 	}
 }

@@ -41,12 +41,16 @@ public class SaveDataManager : MonoBehaviour
 	{
 		values.Clear();
 		if(!File.Exists(filePath))
+		{
 			return;
+		}
 		foreach(string line in File.ReadAllLines(filePath))
 		{
 			int tab = line.IndexOf('\t');
 			if(tab > 0)
+			{
 				values[Unescape(line.Substring(0, tab))] = Unescape(line.Substring(tab + 1));
+			}
 		}
 	}
 
@@ -54,7 +58,9 @@ public class SaveDataManager : MonoBehaviour
 	{
 		StringBuilder text = new StringBuilder();
 		foreach(KeyValuePair<string, string> entry in values)
+		{
 			text.Append(Escape(entry.Key)).Append('\t').Append(Escape(entry.Value)).Append('\n');
+		}
 		Directory.CreateDirectory(Application.persistentDataPath);
 		File.WriteAllText(filePath, text.ToString());
 	}
@@ -88,7 +94,9 @@ public class SaveDataManager : MonoBehaviour
 	{
 		values[l_key] = l_value;
 		if(l_saveNow)
+		{
 			Save();
+		}
 	}
 
 	public bool GetBool(string l_key, bool l_default)

@@ -21,7 +21,9 @@ public class ShadowBehavior : MonoBehaviour
 	void Update()
 	{
 		if (shadow == null)
+		{
 			return;
+		}
 		float y = followBlitz ? PlayerAnimationController.instance.ShadowY(false) : followParent ? transform.position.y + offsetY : baseY;
 		shadow.position = new Vector3(transform.position.x, y, shadow.position.z);
 	}

@@ -29,7 +29,9 @@ public class ShakeForTimeBehavior : MonoBehaviour
 	void OnDisable()
 	{
 		if (shaking)
+		{
 			transform.localPosition = restPosition;
+		}
 		shaking = false;
 	}
 

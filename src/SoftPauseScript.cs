@@ -52,7 +52,9 @@ public class SoftPauseScript : MonoBehaviour
 	{
 		List<EventHandler> list = HandlersFor(l_updateType);
 		if(!list.Contains(l_handler))
+		{
 			list.Add(l_handler);
+		}
 	}
 
 	public void RemoveFromHandler(Enums.UpdateType l_updateType, EventHandler l_handler)
@@ -68,13 +70,17 @@ public class SoftPauseScript : MonoBehaviour
 			Dispatch(Enums.UpdateType.EarlySoftUpdate);
 			Dispatch(Enums.UpdateType.SoftUpdate);
 			if(ContinuousFinalSoftUpdate != null)
+			{
 				ContinuousFinalSoftUpdate(gameObject);
+			}
 		}
 		else
 		{
 			Dispatch(Enums.UpdateType.SoftPause);
 			if(ContinuousFinalSoftPause != null)
+			{
 				ContinuousFinalSoftPause(gameObject);
+			}
 		}
 	}
 
@@ -87,7 +93,9 @@ public class SoftPauseScript : MonoBehaviour
 		foreach(EventHandler handler in list.ToArray())
 		{
 			if(list.Contains(handler))
+			{
 				handler(gameObject);
+			}
 		}
 	}
 }

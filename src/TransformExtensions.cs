@@ -10,10 +10,14 @@ public static class TransformExtensions
 		foreach(Transform child in l_transform)
 		{
 			if(child.name == l_name)
+			{
 				return child;
+			}
 			Transform found = child.FindChildRecursive(l_name);
 			if(found != null)
+			{
 				return found;
+			}
 		}
 		return null;
 	}

@@ -29,7 +29,9 @@ public class TutorialRightThumbBehavior : MonoBehaviour
 	void OnDisable()
 	{
 		if (pressing)
+		{
 			transform.localPosition = restPosition;
+		}
 		pressing = false;
 	}
 

@@ -24,6 +24,8 @@ public class WhimsyTransformBehavior : MonoBehaviour
 	{
 		timeLeft -= Time.deltaTime;
 		if (timeLeft <= 0f)
+		{
 			enabled = false;
+		}
 	}
 }
