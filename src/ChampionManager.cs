@@ -17,11 +17,16 @@ public class ChampionManager : MonoBehaviour
 	private const int ACHIEVEMENTS_FOR_RUSTY_BLITZ = 25;
 
 	private GameObject mPlayer;
+	private Enums.PlayableChampions _currentChampion;
 
 	/// <summary>
 	/// The skin being played.
 	/// </summary>
-	public Enums.PlayableChampions currentChampion { get; set; }
+	public Enums.PlayableChampions currentChampion
+	{
+		get { return _currentChampion; }
+		set { _currentChampion = value; }
+	}
 
 	/// <summary>
 	/// The champion behind the current skin: every Blitz skin is Blitz.

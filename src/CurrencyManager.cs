@@ -8,10 +8,16 @@ public class CurrencyManager : MonoBehaviour
 	private const string TOTAL_GOLD_KEY = "TotalGold";
 	private const string LIFETIME_GOLD_KEY = "LifetimeGold";
 
+	private int _goldThisGame;
+
 	/// <summary>
 	/// Gold picked up in the current game; EndGameBehavior moves it into the totals.
 	/// </summary>
-	public int goldThisGame { get; set; }
+	public int goldThisGame
+	{
+		get { return _goldThisGame; }
+		set { _goldThisGame = value; }
+	}
 
 	/// <summary>
 	/// Gold the player can spend; kept in the save.

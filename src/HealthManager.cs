@@ -7,10 +7,16 @@ public class HealthManager : MonoBehaviour
 
 	private const int STARTING_LIVES = 3;
 
+	private int _lives;
+
 	/// <summary>
 	/// Lives left in the current game.
 	/// </summary>
-	public int lives { get; set; }
+	public int lives
+	{
+		get { return _lives; }
+		set { _lives = value; }
+	}
 
 	void Awake()
 	{

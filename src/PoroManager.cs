@@ -7,10 +7,16 @@ public class PoroManager : MonoBehaviour
 
 	private const string HIGH_SCORE_KEY = "HighScore";
 
+	private int _numPorosCaught;
+
 	/// <summary>
 	/// Poros caught in the current game.
 	/// </summary>
-	public int numPorosCaught { get; set; }
+	public int numPorosCaught
+	{
+		get { return _numPorosCaught; }
+		set { _numPorosCaught = value; }
+	}
 
 	/// <summary>
 	/// Best number of poros caught in one game; kept in the save.

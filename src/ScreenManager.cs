@@ -20,6 +20,9 @@ public class ScreenManager : MonoBehaviour
 	private int _currentLevelIndex;
 	private int _previousLevelIndex = -1;
 	private ScreenTransitionManager _transitionManager;
+	private Enums.PopupType _popupToStartNextScreenOn;
+	private Enums.SecondaryPopupType _secondaryPopupToStartNextScreenOn;
+	private bool _isChangingScreens;
 
 	private int levelToLoad;
 	private bool isUsingTransition;
@@ -54,13 +57,44 @@ public class ScreenManager : MonoBehaviour
 	/// <summary>
 	/// Shown once the next screen is loaded, then cleared.
 	/// </summary>
-	public Enums.PopupType popupToStartNextScreenOn { get; set; }
-	public Enums.SecondaryPopupType secondaryPopupToStartNextScreenOn { get; set; }
+	public Enums.PopupType popupToStartNextScreenOn
+	{
+		get
+		{
+			return _popupToStartNextScreenOn;
+		}
+		set
+		{
+			_popupToStartNextScreenOn = value;
+		}
+	}
+
+	public Enums.SecondaryPopupType secondaryPopupToStartNextScreenOn
+	{
+		get
+		{
+			return _secondaryPopupToStartNextScreenOn;
+		}
+		set
+		{
+			_secondaryPopupToStartNextScreenOn = value;
+		}
+	}
 
 	/// <summary>
 	/// True from ChangeScreen until the doors are fully open on the new screen.
 	/// </summary>
-	public bool isChangingScreens { get; set; }
+	public bool isChangingScreens
+	{
+		get
+		{
+			return _isChangingScreens;
+		}
+		set
+		{
+			_isChangingScreens = value;
+		}
+	}
 
 	void Awake()
 	{

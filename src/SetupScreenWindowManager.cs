@@ -3,5 +3,11 @@
 /// </summary>
 public static class SetupScreenWindowManager
 {
-	public static bool showMap { get; set; }
+	private static bool _showMap;
+
+	public static bool showMap
+	{
+		get { return _showMap; }
+		set { _showMap = value; }
+	}
 }
