@@ -1,4 +1,4 @@
-// Stand-in for the rate-us popups of the Android and iOS native plug-ins: no dialog is drawn; the open popup waits for the answer that the host or a test gives.
+// Stand-in for the rate-us popups of the Android and iOS native plug-ins: no dialog is drawn; the open Android popup waits for the answer that the host or a test gives; the iOS one is never answered, as the game never shows it.
 using System;
 using UnityEngine;
 
@@ -25,19 +25,9 @@ public class AndroidRateUsPopUp {
 }
 
 public class IOSRateUsPopUp {
-	/// <summary>The popup on screen, or null.</summary>
-	public static IOSRateUsPopUp current { get; private set; }
-	static IOSRateUsPopUp(){ Engine.onReset += () => current = null; }
-
 	public event Action<IOSDialogResult> OnComplete;
 
 	public static IOSRateUsPopUp Create(string title, string message, string rate, string remind, string declined){
-		return current = new IOSRateUsPopUp();
-	}
-
-	/// <summary>The player's choice (given by the host or a test): closes the popup and raises OnComplete.</summary>
-	public void Answer(IOSDialogResult result){
-		if(current == this) current = null;
-		if(OnComplete != null) OnComplete(result);
+		return new IOSRateUsPopUp();
 	}
 }
