@@ -1,7 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Object (null-on-destroy, Instantiate, DontDestroyOnLoad), TextAsset, HideInInspector.
 using System;
-using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -27,26 +25,21 @@ namespace UnityEngine
 			((GameObject)obj).keep = true;
 		}
 
-		/// Copies a GameObject's whole tree (names, the root's with "(Clone)" added, active states, components with their field values;
-		/// references into the copied tree point at the copies), then wakes the copies as AddComponent would.
+		/// Copies a GameObject's whole tree (names, the root's with "(Clone)" added, active states, components with their field values),
+		/// then wakes the copies as AddComponent would.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			var map = new Dictionary<object, object>();
-			var made = new List<Component>();
-			GameObject copy = CopyTree((GameObject)original, null, map, made);
+			GameObject copy = CopyTree((GameObject)original, null);
 			copy.name = original.name + "(Clone)";
-			foreach (Component c in made) RemapFields(c, map);
 			copy.transform.localPosition = position;
 			copy.Refresh();
 			return copy;
 		}
 
-		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<object, object> map, List<Component> made)
+		static GameObject CopyTree(GameObject src, Transform parent)
 		{
 			var go = new GameObject(src.name);
 			go.mActive = src.mActive; go.mActiveH = false;
-			map[src] = go;
-			map[src.transform] = go.transform;
 			go.transform.localPosition = src.transform.localPosition;
 			go.transform.localScale = src.transform.localScale;
 			if (parent is not null) { go.transform.mParent = parent; parent.children.Add(go.transform); }
@@ -56,20 +49,9 @@ namespace UnityEngine
 				var k = (Component)c.MemberwiseClone();
 				k.gameObject = go; k.awoken = k.started = k.enabledRun = false;
 				go.components.Add(k); Engine.components.Add(k);
-				map[c] = k; made.Add(k);
 			}
-			foreach (Transform ch in src.transform.children) CopyTree(ch.gameObject, go.transform, map, made);
+			foreach (Transform ch in src.transform.children) CopyTree(ch.gameObject, go.transform);
 			return go;
-		}
-
-		static void RemapFields(Component c, Dictionary<object, object> map)
-		{
-			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					object v = f.GetValue(c);
-					if (v is Object && map.TryGetValue(v, out object n)) f.SetValue(c, n);
-				}
 		}
 	}
 
