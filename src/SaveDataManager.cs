@@ -7,8 +7,8 @@ using UnityEngine;
 
 /// <summary>
 /// Keeps the saved values by key and writes them all to savedata.txt under the persistent data path,
-/// one "key<TAB>value" line each, with backslash, tab and line breaks escaped. Awake reads the file
-/// back. A setter's l_saveNow writes the file at once; with false the value waits for Save().
+/// one "key<TAB>value" line each. Awake reads the file back. A setter's l_saveNow writes the file at
+/// once; with false the value waits for Save().
 /// </summary>
 public class SaveDataManager : MonoBehaviour
 {
@@ -49,7 +49,7 @@ public class SaveDataManager : MonoBehaviour
 			int tab = line.IndexOf('\t');
 			if(tab > 0)
 			{
-				values[Unescape(line.Substring(0, tab))] = Unescape(line.Substring(tab + 1));
+				values[line.Substring(0, tab)] = line.Substring(tab + 1);
 			}
 		}
 	}
@@ -59,7 +59,7 @@ public class SaveDataManager : MonoBehaviour
 		StringBuilder text = new StringBuilder();
 		foreach(KeyValuePair<string, string> entry in values)
 		{
-			text.Append(Escape(entry.Key)).Append('\t').Append(Escape(entry.Value)).Append('\n');
+			text.Append(entry.Key).Append('\t').Append(entry.Value).Append('\n');
 		}
 		Directory.CreateDirectory(Application.persistentDataPath);
 		File.WriteAllText(filePath, text.ToString());
@@ -144,29 +144,5 @@ public class SaveDataManager : MonoBehaviour
 	public void SetEnumType<T>(string l_key, T l_value, bool l_saveNow = true) where T : struct
 	{
 		SetString(l_key, l_value.ToString(), l_saveNow);
-	}
-
-	private static string Escape(string l_text)
-	{
-		return l_text.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-	}
-
-	private static string Unescape(string l_text)
-	{
-		StringBuilder result = new StringBuilder(l_text.Length);
-		for(int i = 0; i < l_text.Length; i++)
-		{
-			char c = l_text[i];
-			if(c == '\\' && i + 1 < l_text.Length)
-			{
-				char next = l_text[++i];
-				result.Append(next == 't' ? '\t' : next == 'n' ? '\n' : next == 'r' ? '\r' : next);
-			}
-			else
-			{
-				result.Append(c);
-			}
-		}
-		return result.ToString();
 	}
 }
