@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The poros of the game's opening: they wait until told to move normally (run along the track);
-/// enabling this, once the tutorial is over, sets them all going.
+/// enabling this, as the game starts or once the tutorial is over, sets them all going.
 /// </summary>
 public class IntroSequencePoroBehavior : MonoBehaviour
 {

@@ -69,6 +69,9 @@ public class ScreenManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The same for the secondary popup.
+	/// </summary>
 	public Enums.SecondaryPopupType secondaryPopupToStartNextScreenOn
 	{
 		get

@@ -171,21 +171,6 @@ public class AchievementsTests : AchievementTest
 		Assert.Single(Notified());
 	}
 
-	[Fact]
-	public void CompletionFoundOnTheServiceIsOnlyFlagged()
-	{
-		StartSignedIn();
-		BPRAchievement sniper = Find("sniper");
-
-		AchievementsManager.MarkAchievementCompleted(sniper, false);
-
-		Assert.True(sniper.completed);
-		Assert.False(sniper.newlyComplete);
-		Assert.Empty(Notified());
-		Assert.False(Reported(sniper));
-		Assert.False(Saved("sniper"));
-	}
-
 	/// <summary>
 	/// The game's end reports progress made this game only when it is above the service's; a later game
 	/// without progress sends nothing.

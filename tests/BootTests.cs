@@ -21,27 +21,23 @@ public class BootTests : EngineTest
 		Assert.NotEmpty(AchievementsManager.achievements);
 	}
 
-	// Android: a present main file lets the boot go on; a missing one asks first, and the boot waits
-	// until yes has fetched it and the game has focus again.
-	[Theory, InlineData(true), InlineData(false)]
-	public void AndroidBootChecksTheExpansionFile(bool present)
+	// Android without the main file: the boot asks first and waits until yes has fetched it and the game has
+	// focus again (a present file lets it go on, as in the sync test below).
+	[Fact]
+	public void AndroidBootChecksTheExpansionFile()
 	{
 		Engine.platform = RuntimePlatform.Android;
 		GooglePlayDownloader.expansionFolder = Path.Combine(saveFolder, "obb");
-		if(present) GooglePlayDownloader.FetchOBB();
 		Scenes.Start();
 		Frames(60);
-		if(!present)
-		{
-			Assert.Equal(Enums.SecondaryPopupType.ConfirmDialogue, PopupManager.instance.currentSecondaryPopup);
-			Assert.True(PopupCollection.instance.confirmDialoguePopup.activeSelf);
-			Assert.Equal(Constants.instance.PRELOADER_SCREEN_INDEX, Application.loadedLevel);
-			Assert.False(ScreenManager.instance.isChangingScreens);
-			Click("Progress Warning Panel/yes button");
-			Assert.NotNull(GooglePlayDownloader.GetMainOBBPath(GooglePlayDownloader.expansionFolder));
-			Engine.Focus(true);
-			Assert.Equal(Enums.SecondaryPopupType.None, PopupManager.instance.currentSecondaryPopup);
-		}
+		Assert.Equal(Enums.SecondaryPopupType.ConfirmDialogue, PopupManager.instance.currentSecondaryPopup);
+		Assert.True(PopupCollection.instance.confirmDialoguePopup.activeSelf);
+		Assert.Equal(Constants.instance.PRELOADER_SCREEN_INDEX, Application.loadedLevel);
+		Assert.False(ScreenManager.instance.isChangingScreens);
+		Click("Progress Warning Panel/yes button");
+		Assert.NotNull(GooglePlayDownloader.GetMainOBBPath(GooglePlayDownloader.expansionFolder));
+		Engine.Focus(true);
+		Assert.Equal(Enums.SecondaryPopupType.None, PopupManager.instance.currentSecondaryPopup);
 		FramesUntil(OnTitle);
 		Assert.False(Engine.quitCalled);
 	}
@@ -76,7 +72,7 @@ public class BootTests : EngineTest
 		Assert.Equal(Constants.instance.PRELOADER_SCREEN_INDEX, Application.loadedLevel);
 	}
 
-	// Signed in: local progress above the server's is pushed up, and what the server has unlocked is marked done locally.
+	// Signed in: local progress above the server's is pushed up, and what the server has unlocked is only flagged done locally.
 	[Fact]
 	public void AndroidBootSyncsAchievementsBothWays()
 	{
@@ -95,5 +91,6 @@ public class BootTests : EngineTest
 		Assert.IsType<BPRGooglePlayManager>(SocialGamingManager.instance);
 		Assert.Equal(GPAchievementState.STATE_UNLOCKED, gp.achievements[up.socialGamingID].state);
 		Assert.True(down.completed);
+		Assert.False(down.newlyComplete);
 	}
 }

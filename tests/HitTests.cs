@@ -49,10 +49,7 @@ public class HitTests : GameTest
 		player.AddComponent<StunnedBehavior>().timeToStunFor = 1f;
 		Area("move area").AddComponent<MoveOnPress>();
 		BPRAchievement relentless = AchievementsManager.achievements.OfType<CatchPorosOneGameNoStunAchievement>().Single();
-		for(int i = 0; i < 149; i++)
-		{
-			EventManager.instance.QueueEvent(new PoroCaughtEvent(false));
-		}
+		Enumerable.Range(0, 149).ToList().ForEach(i => EventManager.instance.QueueEvent(new PoroCaughtEvent(false)));
 		Frames(1);
 		trap.SendMessage("OnTriggerEnter", Trigger("ground obstacle hit box", player));
 		Press(470);

@@ -98,7 +98,7 @@ public class HudTests : EngineTest
 	}
 
 	/// <summary>
-	/// The lives unit with five markers, beside its guardian angel unit (burst, glitter and heart particles) under "hud".
+	/// The lives unit with five markers beside its guardian angel unit.
 	/// </summary>
 	internal static LivesUIManager LivesUnit()
 	{

@@ -9,9 +9,8 @@ public class LeaderboardTests : EngineTest
 	Transform grid;
 
 	/// <summary>
-	/// The window's objects as the scripts look them up, hidden in the scene's popups; the friends grid waits
-	/// in its inactive panel, the loading symbol, failure label and add-friends prompt are hidden. Then it is
-	/// opened as the game opens it.
+	/// The window, hidden among the scene's popups, with the friends grid in its inactive panel and the loading
+	/// symbol, failure label and add-friends prompt hidden; then opened as the game opens it.
 	/// </summary>
 	void BuildWindow()
 	{

@@ -8,14 +8,14 @@ public class TutorialTests : GameTest
 	LivesUIManager lives;
 
 	/// <summary>
-	/// Loads the game screen with the tutorial's panels under "Touch Control Panel" (a fast TweenAlpha on each
-	/// node, a UILabel on each "text"), the "ready go" label, four intro poros, the lives, the lane arrows, the
-	/// lane press area on the left and the grab button on the right; the player, lanes and camera stay.
+	/// Loads the game screen: the tutorial's panels (a fast TweenAlpha on each node, a UILabel on each "text"),
+	/// four intro poros, the lives, the arrows, the lane press area left and the grab button right.
 	/// </summary>
-	TutorialSequenceBehavior LoadGameScreen(bool seenTutorial)
+	TutorialSequenceBehavior LoadGameScreen()
 	{
 		Engine.RegisterLevel(Constants.instance.GAME_SCREEN_INDEX, () =>
 		{
+			upperArrow = null;
 			Arrows(0f);
 			Transform root = Scenes.Make("Touch Control Panel").transform;
 			string left = "control scheme pressing hemispheres: left panel/";
@@ -53,10 +53,7 @@ public class TutorialTests : GameTest
 			ready.AddComponent<TweenAlpha>().enabled = false;
 			ready.AddComponent<BlinkBehavior>();
 			poros = Enumerable.Range(0, 4).Select(i => Scenes.Make("poro " + i)).ToArray();
-			foreach(GameObject poro in poros)
-			{
-				poro.AddComponent<RunAlongTrackBehavior>().enabled = false;
-			}
+			poros.ToList().ForEach(p => p.AddComponent<RunAlongTrackBehavior>().enabled = false);
 			Scenes.Make("intro").AddComponent<IntroSequencePoroBehavior>().poros = poros;
 			lives = HudTests.LivesUnit();
 			PressingHemisphereClickScript press = Scenes.Make("press", Area("hemisphere", -3f, 4f).transform).AddComponent<PressingHemisphereClickScript>();
@@ -69,7 +66,6 @@ public class TutorialTests : GameTest
 			Object.DontDestroyOnLoad(GameObject.Find(kept));
 		}
 		TutorialSequenceBehavior tutorial = TutorialSequenceBehavior.instance;
-		tutorial.hasSeenTutorial = seenTutorial;
 		tutorial.minimumTutorialTime = 0.5f;
 		tutorial.timeToDisplayEnd = tutorial.timeToDisplayReady = tutorial.timeToDisplayGo = tutorial.timeAfterTutorialToStart = 0.1f;
 		Application.LoadLevel(Constants.instance.GAME_SCREEN_INDEX);
@@ -82,9 +78,9 @@ public class TutorialTests : GameTest
 	}
 
 	[Fact]
-	public void NewPlayerPassesEachStageByPlayingAndTheGameStarts()
+	public void NewPlayerPassesEachStageByPlayingThenTheNextGameStartsWithoutIt()
 	{
-		TutorialSequenceBehavior tutorial = LoadGameScreen(false);
+		TutorialSequenceBehavior tutorial = LoadGameScreen();
 		Assert.True(tutorial.enabled);
 		Assert.False(ControlsManager.canGrab);
 		Assert.Equal(2f, GameObject.Find("tutorialMarker(Clone)").transform.position.y);
@@ -117,12 +113,9 @@ public class TutorialTests : GameTest
 		// A grab after the tutorial counts for nothing.
 		Press(320, 800);
 		Assert.Equal(2, tutorial.numGrabs);
-	}
 
-	[Fact]
-	public void PlayerWhoSawTheTutorialGetsTheIntroPorosTheLivesAndTheArrows()
-	{
-		TutorialSequenceBehavior tutorial = LoadGameScreen(true);
+		// The next game: no tutorial, the intro poros run at once, the lives are set up and the arrows fade in.
+		LoadGameScreen();
 		Assert.False(tutorial.enabled);
 		Assert.True(PorosRun(4));
 		Assert.Equal("FFF--", HudTests.Shown(lives));

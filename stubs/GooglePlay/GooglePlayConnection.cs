@@ -1,4 +1,4 @@
-// Stand-in for the Google Play services plug-in (a sign-in and game service): the singleton base and the connection, in memory; connect() succeeds only when the host or a test says so.
+// Stand-in for the Google Play services plug-in (a sign-in and game service): the singleton base and the connection, in memory; connect() succeeds only when a test's own call says so.
 using System;
 using UnityEngine;
 
@@ -28,7 +28,7 @@ public class GooglePlayConnectionResult {
 }
 
 public class GooglePlayConnection : SA_Singleton<GooglePlayConnection> {
-	/// <summary>Set by the host or a test: whether sign-in succeeds (default false: no account).</summary>
+	/// <summary>Set by a test's own call: whether sign-in succeeds (default false: no account).</summary>
 	public static bool connectSucceeds;
 	public static GPConnectionState state { get; private set; }
 	public static event Action<GooglePlayConnectionResult> ActionConnectionResultReceived;

@@ -1,4 +1,4 @@
-// Stand-in for the Google Play services plug-in (a sign-in and game service): one account held in memory (achievements, player, friends, leaderboard scores) as the host or a test gives it; UI calls show nothing.
+// Stand-in for the Google Play services plug-in (a sign-in and game service): one account held in memory (achievements, player, friends, leaderboard scores) as a test's own call gives it; UI calls show nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -63,7 +63,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager> {
 		Engine.onReset += () => { ActionAchievementsLoaded = null; ActionScoreRequestReceived = null; ActionScoreSubmited = null; };
 	}
 
-	// The account, given by the host or a test.
+	// The account, given by a test's own call.
 	public readonly Dictionary<string, GPAchievement> achievements = new Dictionary<string, GPAchievement>();
 	public GooglePlayerTemplate player { get; set; }
 	public readonly List<GooglePlayerTemplate> friends = new List<GooglePlayerTemplate>();

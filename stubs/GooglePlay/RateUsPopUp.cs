@@ -1,4 +1,4 @@
-// Stand-in for the rate-us popups of the Android and iOS native plug-ins: no dialog is drawn; the open Android popup waits for the answer that the host or a test gives; the iOS one is never answered, as the game never shows it.
+// Stand-in for the rate-us popups of the Android and iOS native plug-ins: no dialog is drawn; the open Android popup waits for the answer that a test's own call gives; the iOS one is never answered, as the game never shows it.
 using System;
 using UnityEngine;
 
@@ -17,7 +17,7 @@ public class AndroidRateUsPopUp {
 		return current = new AndroidRateUsPopUp { title = title };
 	}
 
-	/// <summary>The player's choice (given by the host or a test): closes the popup and raises OnComplete.</summary>
+	/// <summary>The player's choice (given by a test's own call): closes the popup and raises OnComplete.</summary>
 	public void Answer(AndroidDialogResult result){
 		if(current == this) current = null;
 		if(OnComplete != null) OnComplete(result);

@@ -1,9 +1,9 @@
-// Stand-in for the GooglePlayDownloader plug-in (APK expansion files): the expansion folder is a folder on this machine's disk named by the host or a test; the download writes the main file there.
+// Stand-in for the GooglePlayDownloader plug-in (APK expansion files): the expansion folder is a folder on this machine's disk named by a test's own call; the download writes the main file there.
 using System.IO;
 using UnityEngine;
 
 public static class GooglePlayDownloader {
-	/// <summary>Set by the host or a test: the expansion folder (null: no external storage).</summary>
+	/// <summary>Set by a test's own call: the expansion folder (null: no external storage).</summary>
 	public static string expansionFolder;
 	const string mainFileName = "main.obb";
 

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		/// The camera the host or a test put in Engine.mainCamera.
+		/// The camera a test put in Engine.mainCamera.
 		public static Camera main { get { return Engine.mainCamera; } }
 
 		/// A ray along +z from the camera's plane: screen pixels offset from the screen centre times Engine.worldUnitsPerPixel.
