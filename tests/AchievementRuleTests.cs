@@ -4,10 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// Each achievement of the game's list, fed the events the game queues: the right ones complete it exactly
-/// once (notification, save, report), the wrong ones leave it incomplete.
-/// </summary>
+// Each achievement of the game's list, fed the events the game queues: the right ones complete it exactly
+// once (notification, save, report), the wrong ones leave it incomplete.
 public class AchievementRuleTests : AchievementTest
 {
 	static object[] Yes(string l_title, params object[] l_steps) { return new object[] { l_title, true, l_steps }; }

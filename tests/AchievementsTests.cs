@@ -7,21 +7,15 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// Starts, finds, plays and observes achievements the way the game runs them.
-/// </summary>
+// Starts, finds, plays and observes achievements.
 public abstract class AchievementTest : EngineTest
 {
-	/// <summary>
-	/// The start on Android, signed in on the first frame after the expansion check, with a Google Play account that holds every achievement (standard).
-	/// </summary>
+	// The start on Android, signed in, with every achievement (standard) on the Google Play account.
 	protected static void StartSignedIn()
 	{
 		Engine.platform = RuntimePlatform.Android;
 		GooglePlayConnection.connectSucceeds = true;
-		StartManagers();
-		GameObject.Find("preloader").GetComponent<CreateUniversalManagersScript>().enabled = true;
-		Frames(1);
+		GooglePlayTests.StartGame();
 		foreach(BPRAchievement a in AchievementsManager.achievements)
 		{
 			GooglePlayManager.instance.achievements[a.socialGamingID] = new GPAchievement();
@@ -29,18 +23,14 @@ public abstract class AchievementTest : EngineTest
 		AchievementsManager.newAchievementThisGame = false;
 	}
 
-	/// <summary>
-	/// The achievement in the program's own list whose raw (save key) title is l_title.
-	/// </summary>
+	// The achievement whose raw (save key) title is l_title.
 	protected static BPRAchievement Find(string l_title)
 	{
 		FieldInfo raw = typeof(BPRAchievement).GetField("_title", BindingFlags.NonPublic | BindingFlags.Instance);
 		return AchievementsManager.achievements.Single(a => (string)raw.GetValue(a) == l_title);
 	}
 
-	/// <summary>
-	/// Titles of the achievement notifications waiting in NotificationsManager's queue.
-	/// </summary>
+	// Titles of the achievement notifications waiting in the queue.
 	protected static List<string> Notified()
 	{
 		IList queue = (IList)typeof(NotificationsManager).GetField("notificationsInQueue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(NotificationsManager.instance);
@@ -63,10 +53,8 @@ public abstract class AchievementTest : EngineTest
 		return Enumerable.Repeat(e, n).ToArray();
 	}
 
-	/// <summary>
-	/// Queues each event (or Func making one); an Action first runs a frame to deliver what is queued.
-	/// Ends with a frame, so everything is delivered.
-	/// </summary>
+	// Queues each event (or Func making one); an Action first runs a frame to deliver what is queued.
+	// Ends with a frame, so everything is delivered.
 	protected static void Play(params object[] l_steps)
 	{
 		foreach(object step in l_steps)
@@ -171,10 +159,8 @@ public class AchievementsTests : AchievementTest
 		Assert.Single(Notified());
 	}
 
-	/// <summary>
-	/// The game's end reports progress made this game only when it is above the service's; a later game
-	/// without progress sends nothing.
-	/// </summary>
+	// The game's end reports progress made this game only when it is above the service's; a later game
+	// without progress sends nothing.
 	[Theory]
 	[InlineData(0, false, 3)]
 	[InlineData(5, false, 5)]

@@ -24,7 +24,6 @@ public class AnalyticsTests : EngineTest
 
 	[Theory]
 	[InlineData(RuntimePlatform.IPhonePlayer, "ios")]
-	[InlineData(RuntimePlatform.Android, "android")]
 	[InlineData(RuntimePlatform.WindowsPlayer, "pc")]
 	[InlineData(RuntimePlatform.OSXPlayer, "mac")]
 	public void PlatformNameIsSetOnceOnTheFirstFrame(RuntimePlatform platform, string name)

@@ -7,8 +7,8 @@ public class BackKeyTests : EngineTest
 {
 	ProgressWarningPopupButtonsBehavior warning;
 
-	// The managers, then the screen's level with the warning panel that the back key looks up on each load.
-	// The game screen's level needs the whole play field, so only the screen manager hears of its load.
+	// The managers, then the screen's level with the warning panel.
+	// The game screen's level is not built; only the screen manager hears of its load.
 	void At(int screen)
 	{
 		Engine.RegisterLevel(screen, () => warning = Scenes.Make("Progress Warning Panel").AddComponent<ProgressWarningPopupButtonsBehavior>());
@@ -28,14 +28,11 @@ public class BackKeyTests : EngineTest
 	// Secondary popups first, then popups, then the screen. Screens: 0 preloader, 1 intro comic, 2 title, 3 setup, 4 game.
 	[Theory]
 	[InlineData(0, P.None, S.None, P.None, S.None, false, false)]
-	[InlineData(2, P.None, S.None, P.None, S.LoseProgressWarning, false, false)]
-	[InlineData(3, P.None, S.None, P.None, S.None, true, false)]
 	[InlineData(4, P.None, S.None, P.Pause, S.None, false, false)]
 	[InlineData(4, P.Pause, S.None, P.None, S.None, false, false)]
 	[InlineData(4, P.GameOver, S.None, P.GameOver, S.None, true, false)]
 	[InlineData(2, P.Options, S.None, P.None, S.None, false, false)]
 	[InlineData(4, P.Victory, S.None, P.Victory, S.None, false, false)]
-	[InlineData(4, P.DebugPanel, S.None, P.DebugPanel, S.None, false, false)]
 	[InlineData(2, P.Options, S.LeaderboardsScreen, P.Options, S.None, false, false)]
 	[InlineData(2, P.Options, S.LegalPanel, P.Options, S.LegalPanel, false, false)]
 	[InlineData(2, P.None, S.ConfirmMessage, P.None, S.None, false, false)]

@@ -4,7 +4,13 @@ using Xunit;
 
 public class BootTests : EngineTest
 {
-	static bool OnTitle() { return Application.loadedLevel == Constants.instance.TITLE_SCREEN_INDEX && !ScreenManager.instance.isChangingScreens; }
+	void AndroidWithStorage()
+	{
+		Engine.platform = RuntimePlatform.Android;
+		GooglePlayDownloader.expansionFolder = Path.Combine(saveFolder, "obb");
+	}
+
+	internal static bool OnTitle() { return Application.loadedLevel == Constants.instance.TITLE_SCREEN_INDEX && !ScreenManager.instance.isChangingScreens; }
 
 	static void Click(string path) { GameObject.Find("popups").transform.Find(path).gameObject.SendMessage("OnClick"); }
 
@@ -21,13 +27,11 @@ public class BootTests : EngineTest
 		Assert.NotEmpty(AchievementsManager.achievements);
 	}
 
-	// Android without the main file: the boot asks first and waits until yes has fetched it and the game has
-	// focus again (a present file lets it go on, as in the sync test below).
+	// Android without the main file: the boot asks, and goes on once yes has fetched it and the game has focus.
 	[Fact]
 	public void AndroidBootChecksTheExpansionFile()
 	{
-		Engine.platform = RuntimePlatform.Android;
-		GooglePlayDownloader.expansionFolder = Path.Combine(saveFolder, "obb");
+		AndroidWithStorage();
 		Scenes.Start();
 		Frames(60);
 		Assert.Equal(Enums.SecondaryPopupType.ConfirmDialogue, PopupManager.instance.currentSecondaryPopup);
@@ -42,12 +46,11 @@ public class BootTests : EngineTest
 		Assert.False(Engine.quitCalled);
 	}
 
-	// The game cannot run without the file: "no" quits, and so does coming back from a download that left no file.
+	// Without the file "no" quits, and so does a download that left no file.
 	[Theory, InlineData("no button"), InlineData("yes button")]
 	public void AndroidBootQuitsWithoutTheExpansionFile(string button)
 	{
-		Engine.platform = RuntimePlatform.Android;
-		GooglePlayDownloader.expansionFolder = Path.Combine(saveFolder, "obb");
+		AndroidWithStorage();
 		Scenes.Start();
 		Frames(3);
 		Click("Progress Warning Panel/" + button);
@@ -72,12 +75,11 @@ public class BootTests : EngineTest
 		Assert.Equal(Constants.instance.PRELOADER_SCREEN_INDEX, Application.loadedLevel);
 	}
 
-	// Signed in: local progress above the server's is pushed up, and what the server has unlocked is only flagged done locally.
+	// Signed in: local progress is pushed up; what the server has unlocked is only flagged done locally.
 	[Fact]
 	public void AndroidBootSyncsAchievementsBothWays()
 	{
-		Engine.platform = RuntimePlatform.Android;
-		GooglePlayDownloader.expansionFolder = Path.Combine(saveFolder, "obb");
+		AndroidWithStorage();
 		GooglePlayDownloader.FetchOBB();
 		GooglePlayConnection.connectSucceeds = true;
 		GooglePlayManager gp = GooglePlayManager.instance;

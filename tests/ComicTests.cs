@@ -47,9 +47,7 @@ public class ComicTests : EngineTest
 		return outro;
 	}
 
-	/// <summary>
-	/// Runs frames until the notifications are done; the titles in the order shown.
-	/// </summary>
+	// Runs frames until the notifications are done; the titles shown.
 	static List<string> ShownNotifications()
 	{
 		Transform card = GameObject.Find("notification complete card").transform;

@@ -2,10 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// The game screen's objects that the controls, tutorial and hit scripts look up: the managers, the UI
-/// camera at z -10, lanes 0-5 at y = lane - 3 and the player on lane 3 (y 0).
-/// </summary>
+// The game screen's objects that the controls, tutorial and hit scripts look up: the managers, the UI
+// camera at z -10, lanes 0-5 at y = lane - 3 and the player on lane 3 (y 0).
 public abstract class GameTest : EngineTest
 {
 	protected readonly GameObject player;
@@ -33,9 +31,7 @@ public abstract class GameTest : EngineTest
 		player.AddComponent<DeadlyVenomBehavior>();
 	}
 
-	/// <summary>
-	/// Both lane arrows at the given alpha under the manager, which starts disabled as in the scene.
-	/// </summary>
+	// Both lane arrows at the given alpha under the manager, disabled as in the scene.
 	protected ControlArrowManager Arrows(float alpha)
 	{
 		GameObject root = Scenes.Make("arrows");
@@ -53,9 +49,7 @@ public abstract class GameTest : EngineTest
 		return arrows;
 	}
 
-	/// <summary>
-	/// A box of the screen's height, by default over the whole screen, named as the scripts compare it.
-	/// </summary>
+	// A box of the screen's height, by default over the whole screen.
 	protected static GameObject Area(string name, float x = 0f, float width = 20f)
 	{
 		GameObject area = Scenes.Make(name);
@@ -64,9 +58,7 @@ public abstract class GameTest : EngineTest
 		return area;
 	}
 
-	/// <summary>
-	/// Holds the mouse at screen point (x, y) for a frame, then releases it for a frame.
-	/// </summary>
+	// Holds the mouse at (x, y) for a frame, then releases it for a frame.
 	protected static void Press(float y, float x = 100f)
 	{
 		Engine.mousePosition = new Vector3(x, y, 0);
@@ -94,17 +86,6 @@ public class ControlsTests : GameTest
 		Assert.Equal(1f, upperArrow.alpha);
 		Frames(30);
 		Assert.Equal(0f, upperArrow.alpha);
-	}
-
-	[Fact]
-	public void BeforeTheFirstSingedVictoryArrowsShowOnEnableAndStay()
-	{
-		Arrows(0f).enabled = true;
-		Frames(20);
-		Assert.Equal(1f, upperArrow.alpha);
-		ControlArrowManager.instance.StartFadeoutCountdown();
-		Frames(60);
-		Assert.Equal(1f, upperArrow.alpha);
 	}
 
 	[Theory]

@@ -5,9 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Each test starts on an empty engine with its own save folder, as a fresh install would.
-/// </summary>
+// Each test starts on an empty engine with its own save folder.
 public abstract class EngineTest : IDisposable
 {
 	protected readonly string saveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
@@ -30,9 +28,7 @@ public abstract class EngineTest : IDisposable
 		}
 	}
 
-	/// <summary>
-	/// The game started again on the same save folder, as after the app was closed.
-	/// </summary>
+	// The game started again on the same save folder.
 	protected void Restart()
 	{
 		Engine.Reset();
@@ -48,9 +44,7 @@ public abstract class EngineTest : IDisposable
 		}
 	}
 
-	/// <summary>
-	/// The game's start as the preloader scene runs it: the managers, the saved options and the achievements.
-	/// </summary>
+	// The game's start as the preloader scene runs it.
 	protected static void StartManagers()
 	{
 		GameObject preloader = Scenes.Make("preloader", null, false);
@@ -59,9 +53,7 @@ public abstract class EngineTest : IDisposable
 		preloader.SetActive(true);
 	}
 
-	/// <summary>
-	/// Runs frames until the condition holds, failing after the limit.
-	/// </summary>
+	// Runs frames until the condition holds, failing after the limit.
 	protected static void FramesUntil(Func<bool> condition, int limit = 600)
 	{
 		for(int i = 0; i < limit && !condition(); i++)

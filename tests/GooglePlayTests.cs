@@ -5,7 +5,7 @@ public class GooglePlayTests : EngineTest
 {
 	public const string Board = "infinite mode";
 
-	/// <summary>An Android device whose Google Play account holds "std", "inc" (3 of 10) and the player "me".</summary>
+	// An Android device whose Google Play account holds "std", "inc" (3 of 10) and the player "me".
 	internal static GooglePlayManager Account(bool connects = true, bool withPlayer = true, bool withAchievements = true)
 	{
 		Engine.platform = RuntimePlatform.Android;
@@ -23,7 +23,7 @@ public class GooglePlayTests : EngineTest
 		return gp;
 	}
 
-	/// <summary>The start once the expansion check has passed: managers, then sign-in on the next frame.</summary>
+	// The start past the expansion check: managers, then sign-in on the next frame.
 	internal static void StartGame()
 	{
 		StartManagers();

@@ -5,9 +5,7 @@ using Xunit;
 
 public class HitTests : GameTest
 {
-	/// <summary>
-	/// The bosses of the HitByBossAttackEvents delivered.
-	/// </summary>
+	// The bosses of the HitByBossAttackEvents delivered.
 	class BossHits : IEventListener
 	{
 		public List<Enums.BossType> bosses = new List<Enums.BossType>();

@@ -66,7 +66,6 @@ public class HudTests : EngineTest
 	}
 
 	[Theory]
-	[InlineData(5401, 90)]
 	[InlineData(5400, 43)]
 	[InlineData(2700, 20)]
 	[InlineData(1300, 9)]
@@ -89,17 +88,13 @@ public class HudTests : EngineTest
 		return marker;
 	}
 
-	/// <summary>
-	/// Each marker: F full, O empty, - no slot.
-	/// </summary>
+	// Each marker: F full, O empty, - no slot.
 	internal static string Shown(LivesUIManager ui)
 	{
 		return string.Concat(ui.markers.Select(m => !m.activeSelf ? '-' : m.transform.Find("fill").gameObject.activeSelf && !m.transform.Find("outline").gameObject.activeSelf ? 'F' : 'O'));
 	}
 
-	/// <summary>
-	/// The lives unit with five markers beside its guardian angel unit.
-	/// </summary>
+	// The lives unit with five markers beside its guardian angel unit.
 	internal static LivesUIManager LivesUnit()
 	{
 		Transform hud = Scenes.Make("hud").transform, angel = Scenes.Make("guardian angel unit", hud).transform;

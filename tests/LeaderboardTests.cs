@@ -8,10 +8,8 @@ public class LeaderboardTests : EngineTest
 	UIScrollBar bar;
 	Transform grid;
 
-	/// <summary>
-	/// The window, hidden among the scene's popups, with the friends grid in its inactive panel and the loading
-	/// symbol, failure label and add-friends prompt hidden; then opened as the game opens it.
-	/// </summary>
+	// The window among the scene's popups, its friends panel, loading symbol, failure label and add-friends
+	// prompt hidden; then opened as the game opens it.
 	void BuildWindow()
 	{
 		window = Scenes.Make("leaderboard window", null, false);

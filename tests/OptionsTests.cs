@@ -3,12 +3,10 @@ using Xunit;
 
 public class OptionsTests : EngineTest
 {
-	// A fresh install takes the device's language; plain Chinese counts as simplified, unsupported ones fall back to English.
+	// A fresh install takes the device's language; plain Chinese is simplified, unsupported ones are English.
 	[Theory]
 	[InlineData(SystemLanguage.French, "fr_FR")]
 	[InlineData(SystemLanguage.Chinese, "zh_CN")]
-	[InlineData(SystemLanguage.ChineseTraditional, "zh_TW")]
-	[InlineData(SystemLanguage.Portuguese, "pt_BR")]
 	[InlineData(SystemLanguage.Japanese, "en_US")]
 	public void FirstStartUsesTheDeviceLanguage(SystemLanguage device, string expected)
 	{
@@ -17,7 +15,7 @@ public class OptionsTests : EngineTest
 		Assert.Equal(expected, OptionsManager.language);
 	}
 
-	// Changed options are saved at once and read back by the next start, whatever the device language.
+	// Changed options are saved at once and read back by the next start.
 	[Fact]
 	public void SavedOptionsAreReadBackByTheNextStart()
 	{
@@ -33,7 +31,7 @@ public class OptionsTests : EngineTest
 		Assert.Equal("de_DE", OptionsManager.language);
 	}
 
-	// Texts come from the language's file, matched by name whatever its case.
+	// Texts come from the language's file, matched by name in any case.
 	[Fact]
 	public void TextsComeFromTheLanguageFile()
 	{

@@ -9,7 +9,7 @@ public class RatingTests : EngineTest
 		return (float)(DateTime.UtcNow - new DateTime(1970, 1, 1, 8, 0, 0, DateTimeKind.Utc)).TotalSeconds;
 	}
 
-	/// <summary>A launch with the given progress: RatingManager's Start decides on the first frame.</summary>
+	// A launch with the given progress: RatingManager's Start decides on the first frame.
 	static AndroidRateUsPopUp Launch(int gamesBeaten, int levels)
 	{
 		SaveDataManager.instance.SetInt("StatisticNumTimesGameBeaten", gamesBeaten, false);
@@ -55,7 +55,7 @@ public class RatingTests : EngineTest
 			Assert.Equal(4, save.GetInt("rate_remind_total_levels_completed", 0));
 			Assert.InRange(save.GetFloat("rate_remind_time", 0f), Now() - 300f, Now() + 300f);
 		}
-		// The app is sent to the background, then started again on the same save.
+		// The app goes to the background, then starts again.
 		Engine.Focus(false);
 		Restart();
 		Assert.Null(Launch(2, 8));

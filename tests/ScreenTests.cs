@@ -5,7 +5,7 @@ public class ScreenTests : EngineTest
 {
 	static Constants C { get { return Constants.instance; } }
 
-	// Simplified Chinese shows the next panel too, fading the first out over it; other languages stop after the first.
+	// Simplified Chinese shows the next panel too, fading the first out over it.
 	[Theory, InlineData("en_US", false), InlineData("zh_CN", true)]
 	public void SplashPanelsShowInTurnByLanguage(string language, bool second)
 	{
@@ -45,7 +45,7 @@ public class ScreenTests : EngineTest
 		Frames(15);
 		Assert.InRange(logoSprite.alpha, 0.05f, 0.95f);
 		Assert.Equal(C.PRELOADER_SCREEN_INDEX, Application.loadedLevel);
-		FramesUntil(() => Application.loadedLevel == C.TITLE_SCREEN_INDEX && !ScreenManager.instance.isChangingScreens);
+		FramesUntil(BootTests.OnTitle);
 		Assert.Equal(0f, logoSprite.alpha);
 		Assert.False(p.enabled);
 	}
@@ -54,7 +54,7 @@ public class ScreenTests : EngineTest
 	public void DoorsCloseLoadTheSetupScreenShowItsQueuedPopupAndOpen()
 	{
 		Scenes.Start();
-		FramesUntil(() => Application.loadedLevel == C.TITLE_SCREEN_INDEX && !ScreenManager.instance.isChangingScreens);
+		FramesUntil(BootTests.OnTitle);
 		ScreenManager screens = ScreenManager.instance;
 		ScreenTransitionManager doors = screens.transitionManager;
 		screens.popupToStartNextScreenOn = Enums.PopupType.SetupSelectChampion;

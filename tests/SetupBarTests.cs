@@ -9,9 +9,7 @@ public class SetupBarTests : EngineTest
 		SetupScreenWindowManager.showMap = true;
 	}
 
-	/// <summary>
-	/// A bottom bar button, disabled as in the scene.
-	/// </summary>
+	// A bottom bar button, disabled as in the scene.
 	static GameObject Button<T>() where T : MonoBehaviour
 	{
 		GameObject button = Scenes.Make("button");

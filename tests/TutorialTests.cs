@@ -7,10 +7,8 @@ public class TutorialTests : GameTest
 	GameObject[] poros;
 	LivesUIManager lives;
 
-	/// <summary>
-	/// Loads the game screen: the tutorial's panels (a fast TweenAlpha on each node, a UILabel on each "text"),
-	/// four intro poros, the lives, the arrows, the lane press area left and the grab button right.
-	/// </summary>
+	// Loads the game screen: the tutorial's panels, four intro poros, the lives, the arrows, the lane press
+	// area left and the grab button right.
 	TutorialSequenceBehavior LoadGameScreen()
 	{
 		Engine.RegisterLevel(Constants.instance.GAME_SCREEN_INDEX, () =>
@@ -114,12 +112,16 @@ public class TutorialTests : GameTest
 		Press(320, 800);
 		Assert.Equal(2, tutorial.numGrabs);
 
-		// The next game: no tutorial, the intro poros run at once, the lives are set up and the arrows fade in.
+		// The next game: no tutorial, the intro poros run at once, the lives are set up and, before the first
+		// Singed victory, the arrows fade in and stay.
 		LoadGameScreen();
 		Assert.False(tutorial.enabled);
 		Assert.True(PorosRun(4));
 		Assert.Equal("FFF--", HudTests.Shown(lives));
-		Frames(30);
+		Frames(20);
+		Assert.Equal(1f, upperArrow.alpha);
+		ControlArrowManager.instance.StartFadeoutCountdown();
+		Frames(60);
 		Assert.Equal(1f, upperArrow.alpha);
 	}
 }
