@@ -58,6 +58,14 @@ public abstract class GameTest : EngineTest
 		return area;
 	}
 
+	// The lane press script on a box, telling up from down by where the press is.
+	protected static void Hemisphere(float x = 0f, float width = 20f)
+	{
+		PressingHemisphereClickScript press = Scenes.Make("press", Area("hemisphere", x, width).transform).AddComponent<PressingHemisphereClickScript>();
+		press.layerMask = -1;
+		press.determineIsUpFromPosition = true;
+	}
+
 	// Holds the mouse at (x, y) for a frame, then releases it for a frame.
 	protected static void Press(float y, float x = 100f)
 	{
@@ -105,18 +113,10 @@ public class ControlsTests : GameTest
 		Assert.Equal(alpha, upperArrow.alpha);
 	}
 
-	PressingHemisphereClickScript Hemisphere()
-	{
-		Arrows(1f);
-		PressingHemisphereClickScript press = Scenes.Make("press", Area("hemisphere").transform).AddComponent<PressingHemisphereClickScript>();
-		press.layerMask = -1;
-		press.determineIsUpFromPosition = true;
-		return press;
-	}
-
 	[Fact]
 	public void PressAboveThePlayerMovesItOneLaneUpAndBelowOneDown()
 	{
+		Arrows(1f);
 		Hemisphere();
 		Press(470);
 		Assert.Equal(1f, player.transform.position.y);
@@ -130,6 +130,7 @@ public class ControlsTests : GameTest
 	[InlineData(1f, 3, null)]                             // a forced lane ignores the press
 	public void PressMovesNoOneWhenStoppedOrOnAForcedLane(float speed, int forcedLane, string upperSprite)
 	{
+		Arrows(1f);
 		Hemisphere();
 		SpeedManager.instance.runSpeed = speed;
 		ControlsManager.forcedLane = forcedLane;

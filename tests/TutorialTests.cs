@@ -54,9 +54,7 @@ public class TutorialTests : GameTest
 			poros.ToList().ForEach(p => p.AddComponent<RunAlongTrackBehavior>().enabled = false);
 			Scenes.Make("intro").AddComponent<IntroSequencePoroBehavior>().poros = poros;
 			lives = HudTests.LivesUnit();
-			PressingHemisphereClickScript press = Scenes.Make("press", Area("hemisphere", -3f, 4f).transform).AddComponent<PressingHemisphereClickScript>();
-			press.layerMask = -1;
-			press.determineIsUpFromPosition = true;
+			Hemisphere(-3f, 4f);
 			Scenes.Make("button", Area("grab area", 3f, 4f).transform).AddComponent<GrabHemisphereClickScript>().layerMask = -1;
 		});
 		foreach(string kept in new[] { "UI Root", "game", "player" })
