@@ -149,9 +149,8 @@ public class AnalyticsManager : MonoBehaviour {
 		//Check string sanity
 		if (iBrowserMidIndex > iBrowserEndIndex) {
 			browserName = userAgent.Substring(iBrowserEndIndex, iBrowserMidIndex - iBrowserEndIndex);
-			// Lower and upper case only match when the name has no letters, so a letter-free token
-			// returns appName and any alphabetic one returns "n/a".
-			if (browserName.ToLower() == browserName.ToUpper()) {
+			// A token naming the app, in any case, returns appName; any other returns "n/a".
+			if (string.Equals(browserName, appName, System.StringComparison.OrdinalIgnoreCase)) {
 				return appName;
 			}
 			else {

@@ -38,7 +38,8 @@ public class BPRGooglePlayManager : SocialGamingManager {
 		if(IsAvailable() && !IsUserAuthenticated()){
 			isDoneLoading = false;
 			failedToLoad = false;
-			// This handler is never removed, so each Initialize call adds another subscription.
+			// Removed first, so a repeated Initialize keeps one subscription.
+			GooglePlayConnection.ActionConnectionResultReceived -= ProcessAuthentication;
 			GooglePlayConnection.ActionConnectionResultReceived += ProcessAuthentication;
 			GooglePlayConnection.instance.connect();
 		}else{

@@ -119,7 +119,7 @@ public class LivesUIManager : MonoBehaviour
                     int activeIndex     = 0;
                     for (int j = 0; j < markers.Length; j++)
                     {
-                        if (markers[index].activeSelf)
+                        if (markers[j].activeSelf)
                         {
                             if (activeIndex < HealthManager.instance.lives)
                             {

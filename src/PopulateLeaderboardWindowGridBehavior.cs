@@ -91,6 +91,7 @@ public class PopulateLeaderboardWindowGridBehavior : MonoBehaviour {
 			SetEntries();
 		}
 		else {
+			isLoading = false;
 			loadingSymbol.SetActive(false);
 			failureLabel.SetActive(true);
 			addFriends.SetActive(false);
@@ -145,6 +146,7 @@ public class PopulateLeaderboardWindowGridBehavior : MonoBehaviour {
 		// Orders the player's row first, then by ascending rank; playerEntry stays default when
 		// the player has no score, so its rank is 0.
 		scores.Sort((Entry x, Entry y) => {
+			if(x.Rank == y.Rank) return 0;
 			if(x.Rank == playerEntry.Rank) return -1;
 			if(y.Rank == playerEntry.Rank) return 1;
 			if(x.Rank < y.Rank) return -1;

@@ -120,7 +120,7 @@ public class PreloaderCheckToLoadGameBehavior : MonoBehaviour {
 								achievementID = localAchievements[numSocialAchievementsDone].socialGamingID;
 							}
 
-							int total = SA_Singleton<GooglePlayManager>.instance.achievements.Keys.Count;
+							int total = localAchievements.Count;
 							
 							if(SocialGamingManager.instance.IsAchievementComplete(achievementID)) {
 								BPRAchievement localAchievement = AchievementsManager.AchievementForID(achievementID);
@@ -131,8 +131,7 @@ public class PreloaderCheckToLoadGameBehavior : MonoBehaviour {
 								}
 							}
 							
-							// Server sync fills step four, counting over the server's achievement
-							// total.
+							// Server sync fills step four, counting over the local achievements.
 							transitionManager.progress = (3f / numSteps) + ((float)numSocialAchievementsDone / (float)total) * (1f / numSteps);
 
 							numSocialAchievementsDone++;

@@ -229,6 +229,7 @@ public class TutorialSequenceBehavior : MonoBehaviour {
 		// setting up tutorial state
 		currentTime = 0f;
 		hasMoved = false;
+		hasMovedBack = false;
 		numBumps = 0;
 		numGrabs = 0;
 		hasShownLeft = false;

@@ -42,13 +42,13 @@ public class AnalyticsTests : EngineTest
 	[InlineData("Mozilla/5.0 Chrome/75.0 Safari/537.36", "chrome")]
 	[InlineData("Mozilla/5.0 Version/12.1 Safari/605.1.15", "safari")]
 	[InlineData("Mozilla/5.0 Gecko/20100101 Firefox/68.0", "firefox")]
-	[InlineData("Mozilla/5.0 42/1.0", "Poro App")] // a letter-free name token: the app's name
+	[InlineData("Mozilla/5.0 poroapp/1.0", "PoroApp")] // the app's own token, in any case
 	[InlineData("Mozilla/5.0 Game/1.0", "n/a")]
 	[InlineData("Mozilla", "n/a")]
 	public void BrowserNameFromTheUserAgent(string userAgent, string browser)
 	{
 		AnalyticsManager analytics = Scenes.Make("analytics").AddComponent<AnalyticsManager>();
-		analytics.SetAppName("Poro App");
+		analytics.SetAppName("PoroApp");
 		analytics.SetUserAgent(userAgent);
 		Assert.Equal(browser, analytics.GetWebBrowser());
 	}

@@ -75,7 +75,8 @@ public class BootTests : EngineTest
 		Assert.Equal(Constants.instance.PRELOADER_SCREEN_INDEX, Application.loadedLevel);
 	}
 
-	// Signed in: local progress is pushed up; what the server has unlocked is only flagged done locally.
+	// Signed in: local progress is pushed up; what the server has unlocked is only flagged done locally,
+	// past the server's own count of achievements too.
 	[Fact]
 	public void AndroidBootSyncsAchievementsBothWays()
 	{
@@ -85,7 +86,7 @@ public class BootTests : EngineTest
 		GooglePlayManager gp = GooglePlayManager.instance;
 		gp.player = new GooglePlayerTemplate("me", "Me");
 		Scenes.Start();
-		BPRAchievement up = AchievementsManager.achievements[0], down = AchievementsManager.achievements[1];
+		BPRAchievement up = AchievementsManager.achievements[0], down = AchievementsManager.achievements[2];
 		gp.achievements[up.socialGamingID] = new GPAchievement();
 		gp.achievements[down.socialGamingID] = new GPAchievement { state = GPAchievementState.STATE_UNLOCKED };
 		up.completed = true;

@@ -129,9 +129,13 @@ public class HudTests : EngineTest
 		HealthManager.instance.lives = 2;
 		ui.UpdateUI(1);
 		Assert.Equal("FFO--", Shown(ui));
+		HealthManager.instance.lives = 3;
+		ui.UpdateUI(1);
 		HealthManager.instance.lives = 4;
-		ui.UpdateUI(2, true, true);
+		ui.UpdateUI(1, true, true);
 		Assert.Equal("FFFF-", Shown(ui));
+		// A new slot leaves the slot past it as it was.
+		Assert.False(ui.markers[4].transform.Find("outline").gameObject.activeSelf);
 		Engine.Frame();
 		Assert.Equal(3, counter.count);
 
