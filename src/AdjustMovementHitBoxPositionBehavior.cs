@@ -44,12 +44,12 @@ public class AdjustMovementHitBoxPositionBehavior : MonoBehaviour
 		this.lane1Y = LaneManager.instance.lanes[1].transform.position.y + this.feetOffset;
 		// The lane Y values are the lowest and highest bounds, the top one lowered by 0.175.
 		this.lane5Y = LaneManager.instance.lanes[5].transform.position.y + this.headOffset - 0.175f;
-		SoftPauseScript.instance.AddToHandler(Enums.UpdateType.InitialSoftUpdate, new SoftPauseScript.EventHandler(this.SoftUpdate));
+		SoftPauseScript.instance.AddToHandler(Enums.UpdateType.InitialSoftUpdate, this.SoftUpdate);
 	}
 
 	private void OnDisable()
 	{
-		SoftPauseScript.instance.RemoveFromHandler(Enums.UpdateType.InitialSoftUpdate, new SoftPauseScript.EventHandler(this.SoftUpdate));
+		SoftPauseScript.instance.RemoveFromHandler(Enums.UpdateType.InitialSoftUpdate, this.SoftUpdate);
 	}
 
 	private void SoftUpdate(GameObject dispatcher)
@@ -57,16 +57,16 @@ public class AdjustMovementHitBoxPositionBehavior : MonoBehaviour
 		// While a finger is down the box is left where it is.
 		if (Input.touchCount <= 0)
 		{
-			float d = 0f;
+			float boxY = 0f;
 			if (!this.goToHead)
 			{
-				d = this.feetPosition;
+				boxY = this.feetPosition;
 			}
 			else
 			{
-				d = this.headPosition;
+				boxY = this.headPosition;
 			}
-			this.myTransform.localPosition = new Vector3(this.myTransform.localPosition.x, PixelPerfect.ToPixels(d, this.mainCamera), this.myTransform.localPosition.z);
+			this.myTransform.localPosition = new Vector3(this.myTransform.localPosition.x, PixelPerfect.ToPixels(boxY, this.mainCamera), this.myTransform.localPosition.z);
 		}
 	}
 

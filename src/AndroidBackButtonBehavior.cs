@@ -47,10 +47,10 @@ public class AndroidBackButtonBehavior : MonoBehaviour
 
 	private void Init()
 	{
-		GameObject gameObject = GameObject.Find("Progress Warning Panel");
-		if (gameObject != null)
+		GameObject warningPanel = GameObject.Find("Progress Warning Panel");
+		if (warningPanel != null)
 		{
-			this.warningPopup = gameObject.GetComponent<ProgressWarningPopupButtonsBehavior>();
+			this.warningPopup = warningPanel.GetComponent<ProgressWarningPopupButtonsBehavior>();
 		}
 	}
 

@@ -21,12 +21,12 @@ public class MoveOnPress : MonoBehaviour
 
 	private void OnEnable()
 	{
-		SoftPauseScript.instance.AddToHandler(Enums.UpdateType.SoftUpdate, new SoftPauseScript.EventHandler(this.SoftUpdate));
+		SoftPauseScript.instance.AddToHandler(Enums.UpdateType.SoftUpdate, this.SoftUpdate);
 	}
 
 	private void OnDisable()
 	{
-		SoftPauseScript.instance.RemoveFromHandler(Enums.UpdateType.SoftUpdate, new SoftPauseScript.EventHandler(this.SoftUpdate));
+		SoftPauseScript.instance.RemoveFromHandler(Enums.UpdateType.SoftUpdate, this.SoftUpdate);
 	}
 
 	private void SoftUpdate(GameObject dispatcher)
@@ -53,12 +53,12 @@ public class MoveOnPress : MonoBehaviour
 			{
 				// With offset 0.01 and deadzone 0.01, a press 0.03 above the player moves up; one
 				// within 0.01 of it leaves the player in place.
-				float num2 = ray.origin.y + this.offset;
-				if (num2 - this.playerTransform.position.y > this.deadzone)
+				float pressY = ray.origin.y + this.offset;
+				if (pressY - this.playerTransform.position.y > this.deadzone)
 				{
 					this.movement.MoveUp(1f);
 				}
-				else if (num2 - this.playerTransform.position.y < -this.deadzone)
+				else if (pressY - this.playerTransform.position.y < -this.deadzone)
 				{
 					this.movement.MoveDown(1f);
 				}

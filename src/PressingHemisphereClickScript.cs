@@ -52,13 +52,13 @@ public class PressingHemisphereClickScript : MonoBehaviour
 	{
 		if (this.levelHasLoaded)
 		{
-			SoftPauseScript.instance.AddToHandler(Enums.UpdateType.EarlySoftUpdate, new SoftPauseScript.EventHandler(this.SoftUpdate));
+			SoftPauseScript.instance.AddToHandler(Enums.UpdateType.EarlySoftUpdate, this.SoftUpdate);
 		}
 	}
 
 	private void OnDisable()
 	{
-		SoftPauseScript.instance.RemoveFromHandler(Enums.UpdateType.EarlySoftUpdate, new SoftPauseScript.EventHandler(this.SoftUpdate));
+		SoftPauseScript.instance.RemoveFromHandler(Enums.UpdateType.EarlySoftUpdate, this.SoftUpdate);
 		if (this.lane != null)
 		{
 			this.lane.enabled = false;
@@ -89,7 +89,7 @@ public class PressingHemisphereClickScript : MonoBehaviour
 				{
 					Ray ray = this.uiCamera.ScreenPointToRay(Input.mousePosition);
 					RaycastHit raycastHit;
-					if (Physics.Raycast(ray, out raycastHit, 100000f, (int)this.layerMask) && raycastHit.transform.name == this.myParent.name)
+					if (Physics.Raycast(ray, out raycastHit, 100000f, this.layerMask) && raycastHit.transform.name == this.myParent.name)
 					{
 						this.MoveCharacter(ray.origin);
 					}
@@ -126,13 +126,13 @@ public class PressingHemisphereClickScript : MonoBehaviour
 		{
 			// Direction is worked out again only after the press moves 0.15 or more and lies left
 			// of this object; otherwise the last direction is kept.
-			float num = Mathf.Abs(this.lastMouseY - mousePosition.y);
-			if (num >= 0.15f && mousePosition.x <= this.myTransform.position.x)
+			float distanceFromLastPress = Mathf.Abs(this.lastMouseY - mousePosition.y);
+			if (distanceFromLastPress >= 0.15f && mousePosition.x <= this.myTransform.position.x)
 			{
 				// Above the player plus 0.05 counts as up; a press at player y 1.0 and press y
 				// 1.04 counts as down.
-				float num2 = this.playerTransform.position.y + 0.05f;
-				this.shouldMoveUp = (mousePosition.y > num2);
+				float upThresholdY = this.playerTransform.position.y + 0.05f;
+				this.shouldMoveUp = (mousePosition.y > upThresholdY);
 				this.lastMouseY = mousePosition.y;
 			}
 		}
