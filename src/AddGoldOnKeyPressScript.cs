@@ -22,12 +22,12 @@ public class AddGoldOnKeyPressScript : MonoBehaviour
 
 	private void OnEnable()
 	{
-		SoftPauseScript.instance.AddToHandler(Enums.UpdateType.SoftUpdate, new SoftPauseScript.EventHandler(this.SoftUpdate));
+		SoftPauseScript.instance.AddToHandler(Enums.UpdateType.SoftUpdate, this.SoftUpdate);
 	}
 
 	private void OnDisable()
 	{
-		SoftPauseScript.instance.RemoveFromHandler(Enums.UpdateType.SoftUpdate, new SoftPauseScript.EventHandler(this.SoftUpdate));
+		SoftPauseScript.instance.RemoveFromHandler(Enums.UpdateType.SoftUpdate, this.SoftUpdate);
 	}
 
 	private void SoftUpdate(GameObject dispatcher)

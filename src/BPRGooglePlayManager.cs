@@ -260,7 +260,7 @@ public class BPRGooglePlayManager : SocialGamingManager {
 				}
 			}else{
 				// Assumes totalSteps is nonzero for incremental achievements.
-				return System.Convert.ToSingle((float)cheevo.currentSteps/(float)cheevo.totalSteps) * 100f;
+				return (float)cheevo.currentSteps/(float)cheevo.totalSteps * 100f;
 			}
 		}
 		return 0f;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps every SystemInfo base behaviour unchanged and adds nothing.
+/// Keeps every SocialGamingManager base behaviour unchanged and adds nothing.
 /// </summary>
 public class DummySocialGamingManager : SocialGamingManager {
 

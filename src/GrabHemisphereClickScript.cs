@@ -15,12 +15,12 @@ public class GrabHemisphereClickScript : MonoBehaviour
 	private void OnEnable()
 	{
 		this.mouseDown = false;
-		SoftPauseScript.instance.AddToHandler(Enums.UpdateType.SoftUpdate, new SoftPauseScript.EventHandler(this.SoftUpdate));
+		SoftPauseScript.instance.AddToHandler(Enums.UpdateType.SoftUpdate, this.SoftUpdate);
 	}
 
 	private void OnDisable()
 	{
-		SoftPauseScript.instance.RemoveFromHandler(Enums.UpdateType.SoftUpdate, new SoftPauseScript.EventHandler(this.SoftUpdate));
+		SoftPauseScript.instance.RemoveFromHandler(Enums.UpdateType.SoftUpdate, this.SoftUpdate);
 	}
 
 	private void SoftUpdate(GameObject dispatcher)
@@ -33,10 +33,9 @@ public class GrabHemisphereClickScript : MonoBehaviour
 		{
 			if (Input.GetMouseButton(0))
 			{
-				bool flag = false;
 				Ray ray = CameraManager.instance.uiCamera.ScreenPointToRay(Input.mousePosition);
 				RaycastHit raycastHit;
-				if (Physics.Raycast(ray, out raycastHit, 100000f, (int)this.layerMask) && raycastHit.transform.name == this.myParent.name)
+				if (Physics.Raycast(ray, out raycastHit, 100000f, this.layerMask) && raycastHit.transform.name == this.myParent.name)
 				{
 					// mouseDown makes a held press count once; it is reset on release, on leaving
 					// the button, or when control is lost.
@@ -54,7 +53,7 @@ public class GrabHemisphereClickScript : MonoBehaviour
 				}
 				else
 				{
-					this.mouseDown = flag;
+					this.mouseDown = false;
 				}
 			}
 			else

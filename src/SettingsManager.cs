@@ -7,7 +7,6 @@ public class SettingsManager : MonoBehaviour
 		Application.targetFrameRate = 60;
 		// Unity ignores targetFrameRate while vSync is on, so vSync is turned off.
 		QualitySettings.vSyncCount = 0;
-		// -1 keeps the screen from dimming or sleeping.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 }

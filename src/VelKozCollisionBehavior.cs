@@ -55,7 +55,6 @@ public class VelKozCollisionBehavior : BossCollisionBehavior
 		// Runs once per grab; later calls do nothing until TossSelf clears the flag.
 		if (!this.hasStartedSqueeze)
 		{
-			bool flag = false;
 			this.hasStartedSqueeze = true;
 			VelKozBossManager.instance.TakeHit();
 			// Listeners are cleared before disabling so no pending lane move fires while the boss
@@ -63,9 +62,9 @@ public class VelKozCollisionBehavior : BossCollisionBehavior
 			base.GetComponent<MoveToLaneBehavior>().ClearEventListener();
 			base.GetComponent<MoveToLaneBehavior>().enabled = false;
 			VelKozAnimationController.instance.PlayGrabbedAnimation();
-			this.run.enabled = flag;
-			this.movement.enabled = flag;
-			this.shadow.followParent = flag;
+			this.run.enabled = false;
+			this.movement.enabled = false;
+			this.shadow.followParent = false;
 			this.shadow.followBlitz = true;
 			// Parenting to the grab point makes the boss follow it; the small z offset keeps it
 			// just behind the grab.
@@ -99,11 +98,10 @@ public class VelKozCollisionBehavior : BossCollisionBehavior
 			this.myTransform.parent = this.playerTransform.Find("grab");
 			this.myTransform.localPosition = localPosition;
 		}
-		bool flag = false;
 		// Detaching must come before re-enabling the run so the boss moves in world space again.
 		this.myTransform.parent = null;
-		this.shadow.followParent = flag;
-		this.shadow.followBlitz = flag;
+		this.shadow.followParent = false;
+		this.shadow.followBlitz = false;
 		this.shadow.baseY = PlayerAnimationController.instance.ShadowY(false);
 		this.run.enabled = true;
 		this.box.size = new Vector3(this.originalBoxSize, this.box.size.y, this.box.size.z);
@@ -111,10 +109,10 @@ public class VelKozCollisionBehavior : BossCollisionBehavior
 		SpeedManager.instance.ResetSpeed();
 		PlayerAnimationController.instance.ResumeAllAnimations();
 		PlayerAnimationController.instance.PlayBossUppercutAnimation(null);
-		this.hasCollided = flag;
-		this.hasStartedSqueeze = flag;
-		this.hasBeenSqueezed = flag;
-		this.hasBeenPulled = flag;
+		this.hasCollided = false;
+		this.hasStartedSqueeze = false;
+		this.hasBeenSqueezed = false;
+		this.hasBeenPulled = false;
 	}
 
 	public void SetBoxEnabled(bool enabled)

@@ -23,6 +23,6 @@ public class DeviceTests : EngineTest
 		StartManagers();
 		Assert.Equal(60, Application.targetFrameRate);
 		Assert.Equal(0, QualitySettings.vSyncCount);
-		Assert.Equal(-1, Screen.sleepTimeout);
+		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 	}
 }

@@ -56,6 +56,12 @@ namespace UnityEngine
 		public static int sleepTimeout { get; set; }
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
+	}
+
 	public static class QualitySettings
 	{
 		public static int vSyncCount { get; set; }

@@ -55,7 +55,7 @@ namespace UnityEngine
 			mainCamera = null;
 			Time.time = 0; Time.deltaTime = 0;
 			Application.loadedLevel = 0; Application.targetFrameRate = -1;
-			QualitySettings.vSyncCount = 1; Screen.sleepTimeout = -2;
+			QualitySettings.vSyncCount = 1; Screen.sleepTimeout = SleepTimeout.SystemSetting;
 			Random.rng = new System.Random(1);
 		}
 
